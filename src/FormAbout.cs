@@ -6,6 +6,11 @@ namespace DL4m
 {
     public partial class FormAbout : Form
     {
+        enum formTitles { About = 72 }
+        enum displayText { CurrentOffset = 170, Copyright = 73, PressureSenderSN = 95, FirmwareVersion = 97, CalibratedOn = 98, ZeroPressure = 172 }
+        enum generalMenu { Back = 8, More = 171 }
+        enum promptsMessageBox { PsZeroStart = 173, PsZeroPlace = 174, PsZeroUnPressurized = 175, PsZeroMeasuredMsg = 176 }
+
         public FormAbout()
         {
             InitializeComponent();

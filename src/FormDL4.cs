@@ -49,6 +49,37 @@ namespace DL4m
             CANCEL = 2
         }
 
+        /// <summary>
+        /// Positions in the language tables, by the names DL4.cs, FormPrepare, FormReadyToLog,
+        /// FormNotes and FormOpenFileDlg use for them.
+        /// </summary>
+        public enum eDisplayText { EDTX = 140, ECXN = 141, COMM = 142 }
+
+        /// <summary>
+        /// The pressure unit index that FormSettings stores: KPA is kg/cm².
+        /// </summary>
+        public enum eParameterUnits { PSI = 0, BAR = 1, KPA = 2, MPA = 3 }
+
+        public enum DisplayTextCode
+        {
+            iBack = 8, iNext = 9, iFuse = 42, iCool = 43, iPreparation = 56, iClose = 75,
+            iPrepareCaption = 151, iBead = 162, iSoak = 163, iInitialize = 164, iBuildup = 165
+        }
+
+        public enum DISPLAY { CANCEL = 4, BACK = 8, START_LOGGING_INST = 58, LOG = 65, START = 66, READY_TO_LOG = 150 }
+
+        /// <summary>
+        /// Passed to GetDisplayText without a cast. It hides Form.Text, which FormDL4 sets through
+        /// base.Text.
+        /// </summary>
+        public new class Text
+        {
+            public const int LIT_BACK = 8, LIT_NEXT = 9, LIT_NOTES = 47, MSG_FIELDS_CAN_BE = 48,
+                LIT_NUM_CHARACTERS = 49, LIT_OPEN = 106, LIT_CONFIRM = 113, MSG_ARE_YOU_SURE = 178,
+                LIT_DELETE = 177, MSG_DO_YOU_WISH = 179, MSG_NO_FILES = 180, MSG_MAX_ALLOWED = 181,
+                MSG_REMOVED_OLDEST_FILE = 182, MSG_INFORMATION = 217;
+        }
+
         public static ReportFile JointReport = new ReportFile();
         public static AppRegistry appRegistry = new AppRegistry();
 
@@ -438,7 +469,7 @@ namespace DL4m
             bAllowToggleToEnglish = appRegistry.bAllowToggleToEnglish;
 
 
-            this.Text = strSWname + " " + strSWversion;
+            base.Text = strSWname + " " + strSWversion;
             AssociateDataFileTypeWithApp();
 
             inputPanelLD4.Enabled = false; //Allow no user input data. Explicitly turned on by pipe parameters forms.
@@ -1769,7 +1800,7 @@ namespace DL4m
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.Menu = this.mainMenuDL4;
             this.Name = "FormDL4";
-            this.Text = "DL4m a000";
+            base.Text = "DL4m a000";
             this.Load += new System.EventHandler(this.FormDL4_Load);
             this.ResumeLayout(false);
 
