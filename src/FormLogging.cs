@@ -577,6 +577,7 @@ namespace DL4m
 		} 
 
 		#region power_monitor_fields
+		[StructLayout(LayoutKind.Sequential)]
 		class MSGQUEUEOPTIONS
 		{
 			public int dwSize ;
@@ -679,7 +680,7 @@ namespace DL4m
 		[DllImport("coredll")]
 		static extern bool EventModify( IntPtr hEvent, int func);
 
-		[DllImport("coredll")]
+		[DllImport("coredll", EntryPoint="CloseHandle")]
 		static extern bool CloseHanlde(IntPtr h) ;
 
 		[DllImport("coredll")]
