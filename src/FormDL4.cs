@@ -869,6 +869,7 @@ namespace DL4m
             }
             else
             {
+                if (Type.GetType("Mono.Runtime") != null) serialDataRecv(null, null);  // Mono never raises DataReceived
                 RequestPressureData();       //send serial port request for current pressure            
             }
 
