@@ -85,6 +85,7 @@ namespace DL4m
 
         public static bool bBackFromNotesForm = false;
         public static string strReconSerialNumber = "";
+        public static string strReportFileToOpen = "";     // a report named on the command line (the .dl4 association)
 
         License licenseDL4m = new License();
 
@@ -831,6 +832,9 @@ namespace DL4m
             SetupFormDL4text();
             timerDL4.Enabled = true;
             SetToGetDLcalandSNstrings();
+            // A report named on the command line opens as Open... opens it.
+            JointReport.InitReportFileData();
+            if (strReportFileToOpen != "" && JointReport.ReadFromFile(strReportFileToOpen)) dlgReport.ShowDialog();
         }
 
 

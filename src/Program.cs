@@ -12,8 +12,9 @@ namespace DL4m
         /// </summary>
         [MTAThread]
 
-        static void Main()
+        static void Main(string[] args)
         {
+            if (args.Length > 0) FormDL4.strReportFileToOpen = args[0];
             // Runs FormDL4 on the calling thread until that form closes, which ends the program.
             Application.Run(new FormDL4());
       }
