@@ -136,6 +136,65 @@ public class ReportTests : IDisposable
         Assert.Equal(logged, report.aListPressurePSI.Cast<short>());
     }
 
+    /// <summary>
+    /// FormDL4 as Open... uses it: the report folder in the documents folder, emptied first.
+    /// </summary>
+    static FormDL4 MainWithEmptyReportFolder()
+    {
+        FormDL4 main = new FormDL4();
+        typeof(FormDL4).GetMethod("CreateReportFolder", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, null);
+        foreach (string file in Directory.GetFiles(FormDL4.strDefaultFolder)) File.Delete(file);
+        return main;
+    }
+
+    static Action<Form> Tap(int item, Action<ListBox> look)
+    {
+        return f =>
+        {
+            ListBox list = f.Controls.OfType<ListBox>().Single();
+            look(list);
+            list.SelectedIndex = item < 0 ? list.Items.Count + item : item;
+        };
+    }
+
+    [Fact]
+    public void JointLoggedOnTheLoggingScreenIsSavedAndOpenListsItNewestFirstAndOpensIt()
+    {
+        using (FormDL4 main = MainWithEmptyReportFolder())
+        {
+            File.WriteAllText(Path.Combine(FormDL4.strDefaultFolder, "DL4 2001-01-01 00-00-00.dl4"), "DL4-001\n");
+            FormLogging logging = (FormLogging)typeof(FormDL4).GetField("dlgLogging", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
+            typeof(FormDL4).GetMethod("InitBeforeLogging", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, null);
+            logging.Show();
+            foreach (short psi in new short[] { 100, 300, 150 })
+                DataLoggerTests.Receive(main, DataLoggerTests.Frame(60, 10, 0, (byte)(psi >> 8), (byte)psi));
+            Invoke(logging, "menuItemYes_Click");                  // Stop
+            Assert.False(logging.Visible);
+
+            string[] items = null;
+            var seen = Ui.Answer(() => Invoke(main, "menuItemOpen_Click"),
+                Tap(0, list => items = list.Items.Cast<string>().ToArray()), DialogResult.Cancel);
+            Assert.Equal(DateTime.Parse(FormDL4.JointReport.strDateAndTime).ToString("yyyy-MM-dd HH-mm-ss") + ".dl4", items[0]);
+            Assert.Equal(new[] { "2001-01-01 00-00-00.dl4", "Delete All Reports..." }, items.Skip(1));
+            Assert.Equal(new[] { "Open...", FormDL4.GetDisplayText(67) }, seen);
+            Assert.Equal(new short[] { 100, 100, 300, 300, 150, 150 }, FormDL4.JointReport.aListPressurePSI.Cast<short>());
+        }
+    }
+
+    [Fact]
+    public void OpenWithNoReportsSaysSoAndDeleteAllAsksTwice()
+    {
+        using (FormDL4 main = MainWithEmptyReportFolder())
+        {
+            Assert.Equal(new[] { "Open...|No Report Files!" }, Ui.Answer(() => Invoke(main, "menuItemOpen_Click")));
+
+            LogJoint("", new short[] { 0, 100 });
+            var seen = Ui.Answer(() => Invoke(main, "menuItemOpen_Click"), Tap(-1, list => { }), DialogResult.Yes, DialogResult.Yes);
+            Assert.Equal(new[] { "Open...", "Please Confirm|Delete all reports?", "Please Confirm|Are you sure you want to delete all reports?" }, seen);
+            Assert.False(Directory.Exists(FormDL4.strDefaultFolder));
+        }
+    }
+
     static void Invoke(Form form, string handler)
     {
         form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
