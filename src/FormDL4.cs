@@ -833,8 +833,11 @@ namespace DL4m
             timerDL4.Enabled = true;
             SetToGetDLcalandSNstrings();
             // A report named on the command line opens as Open... opens it.
-            JointReport.InitReportFileData();
-            if (strReportFileToOpen != "" && JointReport.ReadFromFile(strReportFileToOpen)) dlgReport.ShowDialog();
+            if (strReportFileToOpen != "")
+            {
+                JointReport.InitReportFileData();
+                if (JointReport.ReadFromFile(strReportFileToOpen)) dlgReport.ShowDialog();
+            }
         }
 
 

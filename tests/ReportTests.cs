@@ -92,6 +92,18 @@ public class ReportTests : IDisposable
     }
 
     [Fact]
+    public void ReportNamedOnTheCommandLineOpensAsTheProgramStarts()
+    {
+        string path = LogJoint("", new short[] { 0, 100 });
+        try
+        {
+            var seen = Ui.Answer(() => typeof(FormDL4).Assembly.EntryPoint.Invoke(null, new object[] { new[] { path } }));
+            Assert.Equal(new[] { FormDL4.GetDisplayText(67), "DL4m v1.1.4" }, seen);
+        }
+        finally { FormDL4.strReportFileToOpen = ""; }
+    }
+
+    [Fact]
     public void OtherDataVersionAndMissingFileAreRefused()
     {
         string path = LogJoint("", new short[] { 0, 100 });
