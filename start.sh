@@ -1,7 +1,8 @@
 #!/usr/bin/env bash
 # Builds DL4m and starts it under Mono with the stand-ins this machine needs (see README.md):
 # the DataLogger stand-in on a pseudo-terminal, linked as COM1 in the folder the program runs in,
-# and the update server stand-in, reached through http_proxy. Arguments go to the program (a report).
+# and the update server stand-in, reached through http_proxy; stubs/fonts.conf gives it Tahoma.
+# Arguments go to the program (a report).
 #   DL4M_COM1=/dev/ttyUSB0      use a real DataLogger instead of the stand-in
 #   DL4M_PROFILE=t:psi,...      the stand-in's pressure profile
 #   DL4M_UPDATE_VERSION=115     the version the update server offers (114: the same; x1: a broken page)
@@ -26,4 +27,4 @@ for _ in $(seq 50); do [ -s "$run/updateserver.log" ] && [ -e "$run/COM1" ] && b
 port=$(head -n 1 "$run/updateserver.log" | cut -d" " -f2)
 
 cd "$run"
-LD_PRELOAD=$out/libptyserial.so MONO_IOMAP=all http_proxy=http://127.0.0.1:$port mono "$out/DL4m.exe" "$@"
+FONTCONFIG_FILE=$top/stubs/fonts.conf LD_PRELOAD=$out/libptyserial.so MONO_IOMAP=all http_proxy=http://127.0.0.1:$port mono "$out/DL4m.exe" "$@"

@@ -699,6 +699,7 @@ namespace DL4m
                     // The step number in the caption shows where the exception came from.
                     System.Windows.Forms.MessageBox.Show(exc.Message + " Program will close after you tap or press 'OK'", "Program error at StepInx " + nCurrentStep.ToString());
                     this.Close();
+                    return;
                 }
             }
         }

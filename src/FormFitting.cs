@@ -71,6 +71,7 @@ namespace DL4m
             comboBoxMaterial.SelectedIndex = FormDL4.appRegistry.MaterialInx;
             // The saved material name takes over from the saved index when it matches an item.
             comboBoxMaterial.SelectedItem = FormDL4.appRegistry.PipeMaterial;
+            if (comboBoxMaterial.SelectedIndex == -1) comboBoxMaterial.SelectedIndex = FormDL4.appRegistry.MaterialInx;
             textBoxUnlistedMaterial.Text = FormDL4.appRegistry.UnlistedMaterial;
             textBoxMainSize.Text = FormDL4.appRegistry.FittingMainSize;
             comboBoxMainSizeUnit.SelectedItem = FormDL4.appRegistry.FittingMainUnit;

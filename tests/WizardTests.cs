@@ -163,6 +163,13 @@ public class WizardTests
         FormDL4.appRegistry.FittingBaseTypeInx = 0;
         FormDL4.appRegistry.PistonArea = "3.14";
         FormDL4.appRegistry.PistonAreaUnit = "in²";
+        // A new machine: no material saved yet. Next keeps the first listed one.
+        FormDL4.appRegistry.PipeMaterial = "";
+        FormDL4.appRegistry.MaterialInx = 0;
+        using (FormFitting fitting = new FormFitting())
+            Show(fitting, () => Tap(fitting, "menuItemNext_Click"));
+        Assert.Equal(FormDL4.ActionCode.NEXT, FormDL4.StepCode);
+        Assert.Equal("EXEL", FormDL4.appRegistry.PipeMaterial);
         using (FormParameters parameters = new FormParameters())
         {
             FormDL4.appRegistry.EnterForceFromFittingLabel = false;
