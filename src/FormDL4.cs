@@ -890,7 +890,7 @@ namespace DL4m
                 // logged here. Readings from frames are logged in ProcessBuffer.
                 if(CurrentPressureInPSI < 0)      // NEGATIVE value implies substitute or invalid pressure return
                 {
-                    LogDataToFile(CurrentPressureInPSI);
+                    lock (JointReport) LogDataToFile(CurrentPressureInPSI);
                 }
 
                 // reset the Nomad's idle time to keep the screen on...
@@ -1199,6 +1199,7 @@ namespace DL4m
                 }
                 catch (Exception exc)
                 {
+                    serialPortDL4.DataReceived -= new SerialDataReceivedEventHandler(serialDataRecv);
                     System.Windows.Forms.MessageBox.Show("Could not start serial port!" + exc.Message, GetDisplayText(142));
                 }
             }
@@ -1361,9 +1362,9 @@ namespace DL4m
                 {
                     if (SerialDataErrorCount < MAX_SERIAL_DATA_ERROR) SerialDataErrorCount++;
                     CurrentPressureInPSI = -9020; // generic serial port problem code
-                    serialPortDL4.DiscardInBuffer();        // gyro forbid!
-                    serialPortDL4.DiscardOutBuffer();
-                    System.Windows.Forms.MessageBox.Show("ProcessBuffer() error. Ex message: " + exc.Message + "\n(byte Count = " + byteBuffer.Count.ToString() + ")byteBuffer[0] = " + byteBuffer[0].ToString(), GetDisplayText(142));
+                    if (serialPortDL4.IsOpen) serialPortDL4.DiscardInBuffer();        // gyro forbid!
+                    if (serialPortDL4.IsOpen) serialPortDL4.DiscardOutBuffer();
+                    System.Windows.Forms.MessageBox.Show("ProcessBuffer() error. Ex message: " + exc.Message + "\n(byte Count = " + byteBuffer.Count.ToString() + ")byteBuffer[0] = " + (byteBuffer.Count > 0 ? byteBuffer[0].ToString() : ""), GetDisplayText(142));
                 }
             }
         }
@@ -1407,10 +1408,11 @@ namespace DL4m
                                     break;
                             }
 
-                            // log that pressure
+                            // log that pressure; the lock keeps this serial thread and the UI
+                            // thread's tick and stop from changing the report lists at once
                             if (dlgLogging.bFormLoaded)
                             {
-                                LogDataToFile(CurrentPressureInPSI);
+                                lock (JointReport) LogDataToFile(CurrentPressureInPSI);
                             }
                         }
 

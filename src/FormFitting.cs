@@ -59,7 +59,7 @@ namespace DL4m
 
             // Set the combo to the last material used
             comboBoxMaterial.SelectedIndex = FormDL4.appRegistry.MaterialInx;
-            comboBoxMaterial.Text = comboBoxMaterial.SelectedItem.ToString();
+            comboBoxMaterial.Text = Convert.ToString(comboBoxMaterial.SelectedItem);
 
             // If last index is empty... select the first one
             if (comboBoxMaterial.SelectedIndex == -1)
@@ -71,7 +71,7 @@ namespace DL4m
             comboBoxMaterial.SelectedIndex = FormDL4.appRegistry.MaterialInx;
             // The saved material name takes over from the saved index when it matches an item.
             comboBoxMaterial.SelectedItem = FormDL4.appRegistry.PipeMaterial;
-            if (comboBoxMaterial.SelectedIndex == -1) comboBoxMaterial.SelectedIndex = FormDL4.appRegistry.MaterialInx;
+            if (comboBoxMaterial.SelectedIndex == -1) comboBoxMaterial.SelectedIndex = Math.Max(FormDL4.appRegistry.MaterialInx, 0);
             textBoxUnlistedMaterial.Text = FormDL4.appRegistry.UnlistedMaterial;
             textBoxMainSize.Text = FormDL4.appRegistry.FittingMainSize;
             comboBoxMainSizeUnit.SelectedItem = FormDL4.appRegistry.FittingMainUnit;
@@ -232,7 +232,7 @@ namespace DL4m
                 FormDL4.appRegistry.UnlistedMaterial = textBoxUnlistedMaterial.Text.Trim();
 
                 FormDL4.appRegistry.FittingMainSize = textBoxMainSize.Text.Trim();
-                FormDL4.appRegistry.FittingMainUnit = comboBoxMainSizeUnit.SelectedItem.ToString().Trim();
+                FormDL4.appRegistry.FittingMainUnit = Convert.ToString(comboBoxMainSizeUnit.SelectedItem).Trim();
                 FormDL4.appRegistry.FittingTypeInx = comboBoxFittingType.SelectedIndex;
                 FormDL4.appRegistry.FittingMainSize = textBoxMainSize.Text;
                 FormDL4.appRegistry.FittingMainUnit = comboBoxMainSizeUnit.Text;

@@ -310,7 +310,7 @@ namespace DL4m
 
 		void StopLogging()
 		{
-			FormDL4.StopLoggingToFile();
+			lock (FormDL4.JointReport) FormDL4.StopLoggingToFile();
 			// Cleared before disabling the input panel, so the EnabledChanged handler stops
 			// forcing the panel off while closing.
 			bFormLoaded = false; 
@@ -517,6 +517,15 @@ namespace DL4m
 			{
 				MessageBox.Show("Error calling StopPowerNotifications(m_hQueue) in CloseQandStopPowerNotification()"); 
 			}
+			// The quit event is set before the abort, so the worker may still end by itself.
+			try
+			{			
+				EventModify(m_hEvtQuit, EVENT_SET);
+			}
+			catch
+			{
+				MessageBox.Show("Error calling EventModify(m_hEvtQuit, EVENT_SET) in CloseQandStopPowerNotification()"); 
+			}
 			try
 			{
 				m_th.Abort(); 
@@ -532,14 +541,6 @@ namespace DL4m
 			catch
 			{
 				MessageBox.Show("Error calling CloseHanlde(m_hQueue) in CloseQandStopPowerNotification()"); 
-			}
-			try
-			{			
-				EventModify(m_hEvtQuit, EVENT_SET);
-			}
-			catch
-			{
-				MessageBox.Show("Error calling EventModify(m_hEvtQuit, EVENT_SET) in CloseQandStopPowerNotification()"); 
 			}
 		}
 
@@ -558,7 +559,10 @@ namespace DL4m
 			msgOptions.bReadAccess = 1;				
 			hQueue = CreateMsgQueue("PowerEventWaitQueue", msgOptions);
 			// The quit event is polled without waiting, and the queue is waited on for 100 ms, so
-			// a quit is noticed within about 100 ms.
+			// a quit is noticed within about 100 ms. The handles are closed in finally, so also
+			// when CloseQandStopPowerNotification aborts the thread.
+			try
+			{
 			while(WaitForSingleObject(m_hEvtQuit, 0) != WAIT_OBJECT_0) 
 			{
 				if(WaitForSingleObject(hQueue, 100) == WAIT_OBJECT_0) 
@@ -572,8 +576,12 @@ namespace DL4m
 					this.Invoke(new EventHandler(this.PowerResumeDetected));
 				}
 			}
+			}
+			finally
+			{
 			try{CloseHanlde(hQueue);}catch{MessageBox.Show("Error CloseHandle(hQueue) in WaitThreadProc()"); }
 			try{CloseHanlde(m_hEvtQuit);}catch {MessageBox.Show("Error CloseHanlde(m_hEvtQuit) in WaitThreadProc()"); }
+			}
 		} 
 
 		#region power_monitor_fields

@@ -624,9 +624,9 @@ namespace DL4m
             {
                 FormDL4.appRegistry.RecBeadTime = "1.5" + "mm";
                 // Example for a 10 mm wall: soak 50 * 3 / 5 + 70 = 100 s, open/close 1.2, which
-                // becomes 1 + 5 = 6 s, and cool 13.6, which becomes 13 min, or 780 s.
+                // becomes 1 + 6 = 7 s, and cool 13.6, which becomes 13 min, or 780 s.
                 FormDL4.appRegistry.RecSoakTime = TimeInHmmSS((int)(50 * (wallThicknessInMM - 7) / 5) + 70);
-                FormDL4.appRegistry.RecOpenCloseTime = TimeInHmmSS((int)(2 * (wallThicknessInMM - 7) / 5) + 5);
+                FormDL4.appRegistry.RecOpenCloseTime = TimeInHmmSS((int)(2 * (wallThicknessInMM - 7) / 5) + 6);
                 FormDL4.appRegistry.RecFuseTime = "-----";
                 FormDL4.appRegistry.RecCoolTime = TimeInHmmSS((int)(6 * (wallThicknessInMM - 7) / 5 + 10) * 60);
             }

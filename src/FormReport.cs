@@ -1099,6 +1099,7 @@ namespace DL4m
             Font font = new Font("Tahoma", 9f, FontStyle.Bold);
             SolidBrush brush = new SolidBrush(Color.Black);
             Font font2 = new Font("Tahoma", 8f, FontStyle.Bold);
+            Pen penGrid = new Pen(Color.LightGray);
             int x = 3;
             // num2 is the right end of the first label, and later time labels that would overlap
             // it are skipped. Widths are measured in the 9 pt font but drawn in 8 pt, which leaves
@@ -1109,7 +1110,7 @@ namespace DL4m
             for (int i = this.m_nTimeGridSize; i < (this.m_nTimeMax - this.m_nTimeMin); i += this.m_nTimeGridSize)
             {
                 x = this.TimeToXcoord(i + this.m_nTimeMin, rectPlot);
-                e.Graphics.DrawLine(new Pen(Color.LightGray), x, rectPlot.Top, x, rectPlot.Bottom);
+                e.Graphics.DrawLine(penGrid, x, rectPlot.Top, x, rectPlot.Bottom);
                 if (this.graphType == ePlotType.eOpenClose)
                 {
                     text = this.TimeCntToHrMnSecSub(i + this.m_nTimeMin);
@@ -1136,7 +1137,7 @@ namespace DL4m
                 // centred on their line.
                 double num6 = j * this.m_dPressFact;
                 int y = this.psiToYcoord((int)num6, rectPlot);
-                e.Graphics.DrawLine(new Pen(Color.LightGray), rectPlot.Left, y, rectPlot.Right, y);
+                e.Graphics.DrawLine(penGrid, rectPlot.Left, y, rectPlot.Right, y);
                 text = string.Format("{0}", j);
                 int num8 = (int)e.Graphics.MeasureString(text, font).Width;
                 int num9 = (int)e.Graphics.MeasureString(text, font).Height;
@@ -1147,6 +1148,7 @@ namespace DL4m
                     e.Graphics.DrawString(text, font, brush, (float)x, (float)y);
                 }
             }
+            penGrid.Dispose();
         }
 
         /// <summary>
@@ -1218,6 +1220,7 @@ namespace DL4m
                 {
                     num = 1;
                 }
+                Pen penData = new Pen(Color.Blue, 2f);
                 while (num < FormDL4.JointReport.aListPressurePSI.Count)
                 {
                     int num4 = this.TimeToXcoord((int)FormDL4.JointReport.aListTimeMS[num - 1], rectPlot);
@@ -1226,20 +1229,20 @@ namespace DL4m
                     int num5 = this.psiToYcoord((short)FormDL4.JointReport.aListPressurePSI[num], rectPlot);
                     if ((num4 >= rectPlot.Left) && (num6 <= rectPlot.Right))
                     {
-                        e.Graphics.DrawLine(new Pen(Color.Blue, 2f), num4, num2, num6, num5);
+                        e.Graphics.DrawLine(penData, num4, num2, num6, num5);
                     }
                     else if (num4 < rectPlot.Left)
                     {
                         if ((num6 >= rectPlot.Left) && (num6 <= rectPlot.Right))
                         {
                             num4 = rectPlot.Left;
-                            e.Graphics.DrawLine(new Pen(Color.Blue, 2f), num4, num2, num6, num5);
+                            e.Graphics.DrawLine(penData, num4, num2, num6, num5);
                         }
                     }
                     else if ((num6 > rectPlot.Right) && ((num4 >= rectPlot.Left) && (num4 <= rectPlot.Right)))
                     {
                         num6 = rectPlot.Right;
-                        e.Graphics.DrawLine(new Pen(Color.Blue, 2f), num4, num2, num6, num5);
+                        e.Graphics.DrawLine(penData, num4, num2, num6, num5);
                     }
                     if (num6 >= rectPlot.Right)
                     {
@@ -1247,6 +1250,7 @@ namespace DL4m
                     }
                     num++;
                 }
+                penData.Dispose();
             }
         }
 
@@ -1373,7 +1377,7 @@ namespace DL4m
                 }
                 if (num < rectPlot.Left)
                 {
-                    width = rectPlot.Left - num;
+                    width += num - rectPlot.Left;
                     num = rectPlot.Left;
                 }
                 e.Graphics.FillRectangle(new SolidBrush(Color.LightPink), num, y, width, height);
@@ -1499,6 +1503,7 @@ namespace DL4m
             {
                 this.textBoxNotes.Text = FormDL4.JointReport.strNotes;
             }
+            notes.Dispose();
         }
 
         protected override void Dispose(bool disposing)

@@ -18,7 +18,7 @@ namespace DL4m
 
         /// <summary>
         /// Allows digits, Backspace (8) and one decimal separator. A separator is accepted only if
-        /// the current culture parses a sample number written with it.
+        /// the current culture parses a sample number written with it as 5.4.
         /// </summary>
         public void NumericAndBackKeysOnly(string text, KeyPressEventArgs e)
         {
@@ -36,9 +36,9 @@ namespace DL4m
                     // if not then exception will be raised by application
                     //CE5 will catch it if comma is used for decimal instead.
                     try {
-                        // Parses a sample number with a period. If the culture rejects it, the
-                        // period key is dropped.
-                        Convert.ToDouble("5.4");
+                        // Parses a sample number with a period. If the culture rejects it, or reads
+                        // the period as a group separator (54), the period key is dropped.
+                        if (Convert.ToDouble("5.4") != 5.4) e.Handled = true;
                     } catch (Exception) {
                         e.Handled = true;
                     }
@@ -57,7 +57,7 @@ namespace DL4m
                     try {
                         // Same check for a comma, so only the separator the culture accepts can be
                         // typed.
-                        Convert.ToDouble("5,4");
+                        if (Convert.ToDouble("5,4") != 5.4) e.Handled = true;
                     } catch (Exception) {
                         e.Handled = true;
                     }

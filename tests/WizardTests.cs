@@ -163,13 +163,18 @@ public class WizardTests
         FormDL4.appRegistry.FittingBaseTypeInx = 0;
         FormDL4.appRegistry.PistonArea = "3.14";
         FormDL4.appRegistry.PistonAreaUnit = "in²";
-        // A new machine: no material saved yet. Next keeps the first listed one.
-        FormDL4.appRegistry.PipeMaterial = "";
-        FormDL4.appRegistry.MaterialInx = 0;
-        using (FormFitting fitting = new FormFitting())
-            Show(fitting, () => Tap(fitting, "menuItemNext_Click"));
-        Assert.Equal(FormDL4.ActionCode.NEXT, FormDL4.StepCode);
-        Assert.Equal("EXEL", FormDL4.appRegistry.PipeMaterial);
+        // A new machine: no material saved yet. Next keeps the first listed one; so it does after
+        // a saved index of -1, with no listed main size unit saved.
+        foreach (int inx in new[] { 0, -1 })
+        {
+            FormDL4.appRegistry.PipeMaterial = "";
+            FormDL4.appRegistry.MaterialInx = inx;
+            FormDL4.appRegistry.FittingMainUnit = inx == 0 ? "\" IPS" : "";
+            using (FormFitting fitting = new FormFitting())
+                Show(fitting, () => Tap(fitting, "menuItemNext_Click"));
+            Assert.Equal(FormDL4.ActionCode.NEXT, FormDL4.StepCode);
+            Assert.Equal("EXEL", FormDL4.appRegistry.PipeMaterial);
+        }
         using (FormParameters parameters = new FormParameters())
         {
             FormDL4.appRegistry.EnterForceFromFittingLabel = false;
@@ -241,6 +246,19 @@ public class WizardTests
             {
                 Set(machine, "textBoxPistonArea", "");
                 Set(machine, "comboBoxFusionType", 1);
+                // Where "." is the decimal separator, "," is refused, since "5,4" would be read as 54.
+                CultureInfo culture = CultureInfo.CurrentCulture;
+                CultureInfo.CurrentCulture = CultureInfo.GetCultureInfo("en-US");
+                try
+                {
+                    foreach (char key in ".,")
+                    {
+                        var press = new KeyPressEventArgs(key);
+                        machine.GetType().GetMethod("textBoxPistonArea_KeyPress", Private).Invoke(machine, new object[] { null, press });
+                        Assert.Equal(key == ',', press.Handled);
+                    }
+                }
+                finally { CultureInfo.CurrentCulture = culture; }
                 var seen = Ui.Answer(() => machine.GetType().GetMethod("menuItemNext_Click", Private).Invoke(machine, new object[] { null, EventArgs.Empty }), DialogResult.OK);
                 Assert.Equal(new[] { "Machine|Piston Area: No Data" }, seen);
                 Tap(machine, "menuItemBack_Click");
