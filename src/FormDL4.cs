@@ -1362,8 +1362,11 @@ namespace DL4m
                 {
                     if (SerialDataErrorCount < MAX_SERIAL_DATA_ERROR) SerialDataErrorCount++;
                     CurrentPressureInPSI = -9020; // generic serial port problem code
-                    if (serialPortDL4.IsOpen) serialPortDL4.DiscardInBuffer();        // gyro forbid!
-                    if (serialPortDL4.IsOpen) serialPortDL4.DiscardOutBuffer();
+                    if (serialPortDL4.IsOpen)
+                    {
+                        serialPortDL4.DiscardInBuffer();        // gyro forbid!
+                        serialPortDL4.DiscardOutBuffer();
+                    }
                     System.Windows.Forms.MessageBox.Show("ProcessBuffer() error. Ex message: " + exc.Message + "\n(byte Count = " + byteBuffer.Count.ToString() + ")byteBuffer[0] = " + (byteBuffer.Count > 0 ? byteBuffer[0].ToString() : ""), GetDisplayText(142));
                 }
             }
