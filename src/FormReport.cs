@@ -10,16 +10,16 @@ namespace DL4m
     public class FormReport : Form
     {
         private const int CUT_OFF_PSI = 5;
-        private const int _SECONDS = 0x3e8;
-        private const int _MINUTES = 0xea60;
-        private const int _HOURS = 0x36ee80;
+        private const int _SECONDS = 1000;
+        private const int _MINUTES = 60000;
+        private const int _HOURS = 3600000;
         private bool bFormLoaded;
         protected Bitmap bitmapFrontEnd;
         protected Bitmap bitmapOpenClose;
         protected Bitmap bitmapSummary;
         private IContainer components;
-        private const int FrontEndStartOffset = 0x7530;
-        private const int FrontEndStopOffset = 0x1388;
+        private const int FrontEndStartOffset = 30000;
+        private const int FrontEndStopOffset = 5000;
         private Button buttonAppendNotes;
         private int FrontEndTime;
         private int[] GridSizeArray;
@@ -61,7 +61,7 @@ namespace DL4m
             // They go in 1-2-5 steps up to 20000, then 30000, 60000 and so on to 18000000. On the
             // time axis (ms) those later steps are 30 s, 1, 2, 3, 5, 10, 20 and 30 min, then 1, 2,
             // 3 and 5 h.
-            this.GridSizeArray = new int[] { 1, 2, 5, 10, 20, 50, 100, 200, 500, 0x3e8, 0x7d0, 0x1388, 0x2710, 0x4e20, 0x7530, 0xea60, 0x1d4c0, 0x2bf20, 0x493e0, 0x927c0, 0x124f80, 0x1b7740, 0x36ee80, 0x6ddd00, 0xa4cb80, 0x112a880 };
+            this.GridSizeArray = new int[] { 1, 2, 5, 10, 20, 50, 100, 200, 500, 1000, 2000, 5000, 10000, 20000, 30000, 60000, 120000, 180000, 300000, 600000, 1200000, 1800000, 3600000, 7200000, 10800000, 18000000 };
             this.strPressureLabelIndentation = "      ";
             this.InitializeComponent();
             this.PageIndex = 1;
@@ -108,7 +108,7 @@ namespace DL4m
         /// </summary>
         private void SetupFormSettingText()
         {
-            this.Text = FormDL4.GetDisplayText(0x43);
+            this.Text = FormDL4.GetDisplayText(67);
             this.SetBackOrEndText();
             this.SetNextOrEndText();
             this.BuildReportTextPages();
@@ -159,32 +159,32 @@ namespace DL4m
         {
             this.linkLabelTextPage1.Text = "";
             LinkLabel linkLabelTextPage1 = this.linkLabelTextPage1;
-            linkLabelTextPage1.Text = linkLabelTextPage1.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(0x51) + FormDL4.JointReport.strDateAndTime + "\r\n";
+            linkLabelTextPage1.Text = linkLabelTextPage1.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(81) + FormDL4.JointReport.strDateAndTime + "\r\n";
             LinkLabel label2 = this.linkLabelTextPage1;
-            label2.Text = label2.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(0x52) + FormDL4.JointReport.JointNumber.ToString() + "\r\n";
+            label2.Text = label2.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(82) + FormDL4.JointReport.JointNumber.ToString() + "\r\n";
             LinkLabel label3 = this.linkLabelTextPage1;
-            label3.Text = label3.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(0x53) + FormDL4.JointReport.strJobNumber + "\r\n";
+            label3.Text = label3.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(83) + FormDL4.JointReport.strJobNumber + "\r\n";
             LinkLabel label4 = this.linkLabelTextPage1;
-            label4.Text = label4.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(0x54) + FormDL4.JointReport.strOperatorNumber + "\r\n";
+            label4.Text = label4.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(84) + FormDL4.JointReport.strOperatorNumber + "\r\n";
             LinkLabel label5 = this.linkLabelTextPage1;
-            label5.Text = label5.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(0x55) + FormDL4.JointReport.strMachineID + "\r\n";
+            label5.Text = label5.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(85) + FormDL4.JointReport.strMachineID + "\r\n";
             LinkLabel label6 = this.linkLabelTextPage1;
-            label6.Text = label6.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(0x56) + FormDL4.JointReport.strMachineModel + "\r\n";
+            label6.Text = label6.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(86) + FormDL4.JointReport.strMachineModel + "\r\n";
             LinkLabel label7 = this.linkLabelTextPage1;
-            label7.Text = label7.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(0x57) + FormDL4.JointReport.strPistonArea + "\r\n";
+            label7.Text = label7.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(87) + FormDL4.JointReport.strPistonArea + "\r\n";
             LinkLabel label8 = this.linkLabelTextPage1;
-            label8.Text = label8.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(0x58) + FormDL4.JointReport.strPipeMaterial + "\r\n";
+            label8.Text = label8.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(88) + FormDL4.JointReport.strPipeMaterial + "\r\n";
         }
 
         private void BuildReportPage2()
         {
             this.linkLabelTextPage2.Text = "";
             LinkLabel linkLabelTextPage2 = this.linkLabelTextPage2;
-            linkLabelTextPage2.Text = linkLabelTextPage2.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(0x15) + "\r\n" + FormDL4.strIndentSpacing + FormDL4.JointReport.strFusionTypeAndSpec + "\r\n";
+            linkLabelTextPage2.Text = linkLabelTextPage2.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(21) + "\r\n" + FormDL4.strIndentSpacing + FormDL4.JointReport.strFusionTypeAndSpec + "\r\n";
             LinkLabel label2 = this.linkLabelTextPage2;
-            label2.Text = label2.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(0x17) + ": " + FormDL4.JointReport.strMinSpecHeaterTempAndUnit + "\r\n";
+            label2.Text = label2.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(23) + ": " + FormDL4.JointReport.strMinSpecHeaterTempAndUnit + "\r\n";
             LinkLabel label3 = this.linkLabelTextPage2;
-            label3.Text = label3.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(0x99) + ": " + FormDL4.JointReport.strExtProbeTemp + "\r\n";
+            label3.Text = label3.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(153) + ": " + FormDL4.JointReport.strExtProbeTemp + "\r\n";
             int fusionTypeAndSpecCode = FormDL4.JointReport.FusionTypeAndSpecCode;
             // Fusion codes not listed here add no pressure table, only the lines before and after
             // it.
@@ -222,7 +222,7 @@ namespace DL4m
             if (FormDL4.JointReport.FusionTypeAndSpecCode == 0)
             {
                 LinkLabel label5 = this.linkLabelTextPage2;
-                label5.Text = label5.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(0x9e) + ": " + FormDL4.JointReport.strFuseIFP + FormDL4.JointReport.strPressureUnit + "\r\n";
+                label5.Text = label5.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(158) + ": " + FormDL4.JointReport.strFuseIFP + FormDL4.JointReport.strPressureUnit + "\r\n";
             }
         }
 
@@ -234,19 +234,19 @@ namespace DL4m
             if (FormDL4.JointReport.SidewallEnterForceFromLabel == 1)
             {
                 LinkLabel linkLabelTextPage2 = this.linkLabelTextPage2;
-                linkLabelTextPage2.Text = linkLabelTextPage2.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(0x8a) + " (" + FormDL4.JointReport.strPressureUnit + "): \r\n";
+                linkLabelTextPage2.Text = linkLabelTextPage2.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(138) + " (" + FormDL4.JointReport.strPressureUnit + "): \r\n";
                 this.linkLabelTextPage2.Text = this.linkLabelTextPage2.Text + "\r\n";
                 LinkLabel label2 = this.linkLabelTextPage2;
-                label2.Text = label2.Text + this.strPressureLabelIndentation + FormDL4.GetDisplayText(0xa2) + ": " + FormDL4.JointReport.strBeadIFP + "\r\n";
+                label2.Text = label2.Text + this.strPressureLabelIndentation + FormDL4.GetDisplayText(162) + ": " + FormDL4.JointReport.strBeadIFP + "\r\n";
                 LinkLabel label3 = this.linkLabelTextPage2;
-                label3.Text = label3.Text + this.strPressureLabelIndentation + FormDL4.GetDisplayText(0xa3) + ": " + FormDL4.JointReport.strSoakIFP + "\r\n";
+                label3.Text = label3.Text + this.strPressureLabelIndentation + FormDL4.GetDisplayText(163) + ": " + FormDL4.JointReport.strSoakIFP + "\r\n";
                 LinkLabel label4 = this.linkLabelTextPage2;
-                label4.Text = label4.Text + this.strPressureLabelIndentation + FormDL4.GetDisplayText(0xa5) + ": " + FormDL4.JointReport.strFuseIFP + "\r\n";
+                label4.Text = label4.Text + this.strPressureLabelIndentation + FormDL4.GetDisplayText(165) + ": " + FormDL4.JointReport.strFuseIFP + "\r\n";
             }
             else
             {
                 LinkLabel label5 = this.linkLabelTextPage2;
-                label5.Text = label5.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(0x5b) + " (" + FormDL4.JointReport.strPressureUnit + "): \r\n";
+                label5.Text = label5.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(91) + " (" + FormDL4.JointReport.strPressureUnit + "): \r\n";
                 // The extra tabs pad columns for particular languages. Each line has its own
                 // language set, so they must be changed line by line.
                 string str = "";
@@ -262,14 +262,14 @@ namespace DL4m
                     str = "\t";
                 }
                 LinkLabel label6 = this.linkLabelTextPage2;
-                label6.Text = label6.Text + "\t\t" + str + FormDL4.GetDisplayText(0x5d) + "\t" + FormDL4.JointReport.strPressureUnit + "\r\n";
+                label6.Text = label6.Text + "\t\t" + str + FormDL4.GetDisplayText(93) + "\t" + FormDL4.JointReport.strPressureUnit + "\r\n";
                 str = "";
                 if (FormDL4.bIsRecon && (FormDL4.strDisplayLanguage == "Русский"))
                 {
                     str = "\t";
                 }
                 LinkLabel label7 = this.linkLabelTextPage2;
-                label7.Text = label7.Text + this.strPressureLabelIndentation + FormDL4.GetDisplayText(0xa2) + str + "\t" + FormDL4.JointReport.strBeadIFP + "\t" + FormDL4.JointReport.strRecBeadPressure + "\r\n";
+                label7.Text = label7.Text + this.strPressureLabelIndentation + FormDL4.GetDisplayText(162) + str + "\t" + FormDL4.JointReport.strBeadIFP + "\t" + FormDL4.JointReport.strRecBeadPressure + "\r\n";
                 str = "";
                 if (FormDL4.bIsRecon)
                 {
@@ -283,9 +283,9 @@ namespace DL4m
                     str = "\t";
                 }
                 LinkLabel label8 = this.linkLabelTextPage2;
-                label8.Text = label8.Text + this.strPressureLabelIndentation + FormDL4.GetDisplayText(0xa3) + "\t" + str + FormDL4.JointReport.strSoakIFP + "\t" + FormDL4.JointReport.strRecSoakPressure + "\r\n";
+                label8.Text = label8.Text + this.strPressureLabelIndentation + FormDL4.GetDisplayText(163) + "\t" + str + FormDL4.JointReport.strSoakIFP + "\t" + FormDL4.JointReport.strRecSoakPressure + "\r\n";
                 LinkLabel label9 = this.linkLabelTextPage2;
-                label9.Text = label9.Text + this.strPressureLabelIndentation + FormDL4.GetDisplayText(0xa5) + "\t" + FormDL4.JointReport.strFuseIFP + "\t" + FormDL4.JointReport.strRecFusePressure + "\r\n";
+                label9.Text = label9.Text + this.strPressureLabelIndentation + FormDL4.GetDisplayText(165) + "\t" + FormDL4.JointReport.strFuseIFP + "\t" + FormDL4.JointReport.strRecFusePressure + "\r\n";
             }
         }
 
@@ -295,7 +295,7 @@ namespace DL4m
         private void BuildButtOtherReport()
         {
             LinkLabel linkLabelTextPage2 = this.linkLabelTextPage2;
-            linkLabelTextPage2.Text = linkLabelTextPage2.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(0x5b) + " (" + FormDL4.JointReport.strPressureUnit + "): \r\n";
+            linkLabelTextPage2.Text = linkLabelTextPage2.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(91) + " (" + FormDL4.JointReport.strPressureUnit + "): \r\n";
             string str = "";
             if (FormDL4.bIsRecon)
             {
@@ -309,17 +309,17 @@ namespace DL4m
                 str = "\t";
             }
             LinkLabel label2 = this.linkLabelTextPage2;
-            label2.Text = label2.Text + "\t\t" + str + FormDL4.GetDisplayText(0x5d) + "\t" + FormDL4.JointReport.strPressureUnit + "\r\n";
+            label2.Text = label2.Text + "\t\t" + str + FormDL4.GetDisplayText(93) + "\t" + FormDL4.JointReport.strPressureUnit + "\r\n";
             LinkLabel label3 = this.linkLabelTextPage2;
-            label3.Text = label3.Text + this.strPressureLabelIndentation + FormDL4.GetDisplayText(0xa2) + "\t" + FormDL4.JointReport.strBeadIFP + "\t" + FormDL4.JointReport.strRecBeadPressure + "\r\n";
+            label3.Text = label3.Text + this.strPressureLabelIndentation + FormDL4.GetDisplayText(162) + "\t" + FormDL4.JointReport.strBeadIFP + "\t" + FormDL4.JointReport.strRecBeadPressure + "\r\n";
             str = "";
             if (!FormDL4.bIsRecon && (FormDL4.strDisplayLanguage == "Español"))
             {
                 str = "\t";
             }
             LinkLabel label4 = this.linkLabelTextPage2;
-            label4.Text = label4.Text + this.strPressureLabelIndentation + FormDL4.GetDisplayText(0xa3) + str + "\t" + FormDL4.JointReport.strSoakIFP + "\t" + FormDL4.JointReport.strRecSoakPressure + "\r\n";
-            string str2 = FormDL4.GetDisplayText(0x2a);
+            label4.Text = label4.Text + this.strPressureLabelIndentation + FormDL4.GetDisplayText(163) + str + "\t" + FormDL4.JointReport.strSoakIFP + "\t" + FormDL4.JointReport.strRecSoakPressure + "\r\n";
+            string str2 = FormDL4.GetDisplayText(42);
             if (FormDL4.bIsRecon)
             {
                 if ((FormDL4.strDisplayLanguage != "English") && (FormDL4.strDisplayLanguage != "Русский"))
@@ -336,7 +336,7 @@ namespace DL4m
                 LinkLabel label5 = this.linkLabelTextPage2;
                 label5.Text = label5.Text + this.strPressureLabelIndentation + str2 + "\t" + FormDL4.JointReport.strFuseIFP + "\t" + FormDL4.JointReport.strRecFusePressure + "\r\n";
             }
-            string str3 = FormDL4.GetDisplayText(0x2b);
+            string str3 = FormDL4.GetDisplayText(43);
             if (FormDL4.bIsRecon)
             {
                 if ((FormDL4.strDisplayLanguage != "Português") && (FormDL4.strDisplayLanguage != "Русский"))
@@ -362,7 +362,7 @@ namespace DL4m
         private void BuildDualContainmentReport()
         {
             LinkLabel linkLabelTextPage2 = this.linkLabelTextPage2;
-            linkLabelTextPage2.Text = linkLabelTextPage2.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(0x5b) + " (" + FormDL4.JointReport.strPressureUnit + "): \r\n";
+            linkLabelTextPage2.Text = linkLabelTextPage2.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(91) + " (" + FormDL4.JointReport.strPressureUnit + "): \r\n";
             string str = "";
             if (FormDL4.bIsRecon)
             {
@@ -376,17 +376,17 @@ namespace DL4m
                 str = "\t";
             }
             LinkLabel label2 = this.linkLabelTextPage2;
-            label2.Text = label2.Text + "\t\t" + str + FormDL4.GetDisplayText(0x5d) + "\t" + FormDL4.JointReport.strPressureUnit + "\r\n";
+            label2.Text = label2.Text + "\t\t" + str + FormDL4.GetDisplayText(93) + "\t" + FormDL4.JointReport.strPressureUnit + "\r\n";
             LinkLabel label3 = this.linkLabelTextPage2;
-            label3.Text = label3.Text + this.strPressureLabelIndentation + FormDL4.GetDisplayText(0xa2) + "\t" + FormDL4.JointReport.strBeadIFP + "\t" + FormDL4.JointReport.strRecBeadPressure + "\r\n";
+            label3.Text = label3.Text + this.strPressureLabelIndentation + FormDL4.GetDisplayText(162) + "\t" + FormDL4.JointReport.strBeadIFP + "\t" + FormDL4.JointReport.strRecBeadPressure + "\r\n";
             str = "";
             if (!FormDL4.bIsRecon && (FormDL4.strDisplayLanguage == "Español"))
             {
                 str = "\t";
             }
             LinkLabel label4 = this.linkLabelTextPage2;
-            label4.Text = label4.Text + this.strPressureLabelIndentation + FormDL4.GetDisplayText(0xa3) + str + "\t" + FormDL4.JointReport.strSoakIFP + "\t" + FormDL4.JointReport.strRecSoakPressure + "\r\n";
-            string str2 = FormDL4.GetDisplayText(0x2a);
+            label4.Text = label4.Text + this.strPressureLabelIndentation + FormDL4.GetDisplayText(163) + str + "\t" + FormDL4.JointReport.strSoakIFP + "\t" + FormDL4.JointReport.strRecSoakPressure + "\r\n";
+            string str2 = FormDL4.GetDisplayText(42);
             if (FormDL4.bIsRecon)
             {
                 if ((FormDL4.strDisplayLanguage != "English") && (FormDL4.strDisplayLanguage != "Русский"))
@@ -403,7 +403,7 @@ namespace DL4m
                 LinkLabel label5 = this.linkLabelTextPage2;
                 label5.Text = label5.Text + this.strPressureLabelIndentation + str2 + "\t" + FormDL4.JointReport.strFuseIFP + "\t" + FormDL4.JointReport.strRecFusePressure + "\r\n";
             }
-            string str3 = FormDL4.GetDisplayText(0x2b);
+            string str3 = FormDL4.GetDisplayText(43);
             if (FormDL4.bIsRecon)
             {
                 if ((FormDL4.strDisplayLanguage != "Português") && (FormDL4.strDisplayLanguage != "Русский"))
@@ -424,14 +424,14 @@ namespace DL4m
 
         /// <summary>
         /// Builds a table of recorded pressure and time per stage. Code 0 leaves the bead time
-        /// column blank and adds a separate line with text 0xa4 and the bead time after soak. Code
-        /// 1 shows "1.0mm" in that column and adds the 0xa4 line after fuse and cool instead.
+        /// column blank and adds a separate line with text 164 and the bead time after soak. Code
+        /// 1 shows "1.0mm" in that column and adds the 164 line after fuse and cool instead.
         /// </summary>
         private void BuildButtISOreport()
         {
             string str = "";
             LinkLabel linkLabelTextPage2 = this.linkLabelTextPage2;
-            linkLabelTextPage2.Text = linkLabelTextPage2.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(0x5b) + " (" + FormDL4.JointReport.strPressureUnit + ") " + FormDL4.GetDisplayText(0x72) + ":\r\n";
+            linkLabelTextPage2.Text = linkLabelTextPage2.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(91) + " (" + FormDL4.JointReport.strPressureUnit + ") " + FormDL4.GetDisplayText(114) + ":\r\n";
             str = "";
             if (FormDL4.strDisplayLanguage == "Español")
             {
@@ -458,7 +458,7 @@ namespace DL4m
                 str = "\t";
             }
             LinkLabel label3 = this.linkLabelTextPage2;
-            label3.Text = label3.Text + this.strPressureLabelIndentation + FormDL4.GetDisplayText(0xa2) + "\t" + str + FormDL4.JointReport.strRecBeadPressure + "\t" + strRecBeadTime + "\r\n";
+            label3.Text = label3.Text + this.strPressureLabelIndentation + FormDL4.GetDisplayText(162) + "\t" + str + FormDL4.JointReport.strRecBeadPressure + "\t" + strRecBeadTime + "\r\n";
             str = "";
             if (FormDL4.strDisplayLanguage == "Español")
             {
@@ -473,7 +473,7 @@ namespace DL4m
                 }
             }
             LinkLabel label4 = this.linkLabelTextPage2;
-            label4.Text = label4.Text + this.strPressureLabelIndentation + FormDL4.GetDisplayText(0xa3) + "\t" + str + FormDL4.JointReport.strRecSoakPressure + "\t" + FormDL4.JointReport.strRecSoakTime + "\r\n";
+            label4.Text = label4.Text + this.strPressureLabelIndentation + FormDL4.GetDisplayText(163) + "\t" + str + FormDL4.JointReport.strRecSoakPressure + "\t" + FormDL4.JointReport.strRecSoakTime + "\r\n";
             str = "";
             if (FormDL4.strDisplayLanguage == "Español")
             {
@@ -486,9 +486,9 @@ namespace DL4m
             if (FormDL4.JointReport.FusionTypeAndSpecCode == 0)
             {
                 LinkLabel label6 = this.linkLabelTextPage2;
-                label6.Text = label6.Text + this.strPressureLabelIndentation + FormDL4.GetDisplayText(0xa4) + "\t" + str + "\t" + FormDL4.JointReport.strRecBeadTime + "\r\n";
+                label6.Text = label6.Text + this.strPressureLabelIndentation + FormDL4.GetDisplayText(164) + "\t" + str + "\t" + FormDL4.JointReport.strRecBeadTime + "\r\n";
             }
-            string str2 = FormDL4.GetDisplayText(0x2a);
+            string str2 = FormDL4.GetDisplayText(42);
             if (FormDL4.bIsRecon)
             {
                 if (FormDL4.strDisplayLanguage != "English")
@@ -501,13 +501,13 @@ namespace DL4m
                 str2 = str2 + "\t";
             }
             // Fuse and cool lines appear only when their recorded pressure is not "-----". When
-            // just one of them is present, it takes label 0xa5 in place of its own.
+            // just one of them is present, it takes label 165 in place of its own.
             if (FormDL4.JointReport.strRecFusePressure != "-----")
             {
                 LinkLabel label7 = this.linkLabelTextPage2;
-                label7.Text = label7.Text + this.strPressureLabelIndentation + (((FormDL4.JointReport.strRecCoolPressure != "-----") ? str2 : FormDL4.GetDisplayText(0xa5))) + "\t" + FormDL4.JointReport.strRecFusePressure + "\t" + FormDL4.JointReport.strRecFuseTime + "\r\n";
+                label7.Text = label7.Text + this.strPressureLabelIndentation + (((FormDL4.JointReport.strRecCoolPressure != "-----") ? str2 : FormDL4.GetDisplayText(165))) + "\t" + FormDL4.JointReport.strRecFusePressure + "\t" + FormDL4.JointReport.strRecFuseTime + "\r\n";
             }
-            string str3 = FormDL4.GetDisplayText(0x2b);
+            string str3 = FormDL4.GetDisplayText(43);
             if (FormDL4.bIsRecon)
             {
                 if (FormDL4.strDisplayLanguage != "Português")
@@ -522,7 +522,7 @@ namespace DL4m
             if (FormDL4.JointReport.strRecCoolPressure != "-----")
             {
                 LinkLabel label8 = this.linkLabelTextPage2;
-                label8.Text = label8.Text + this.strPressureLabelIndentation + (((FormDL4.JointReport.strRecFusePressure != "-----") ? str3 : FormDL4.GetDisplayText(0xa5))) + "\t" + FormDL4.JointReport.strRecCoolPressure + "\t" + FormDL4.JointReport.strRecCoolTime + "\r\n";
+                label8.Text = label8.Text + this.strPressureLabelIndentation + (((FormDL4.JointReport.strRecFusePressure != "-----") ? str3 : FormDL4.GetDisplayText(165))) + "\t" + FormDL4.JointReport.strRecCoolPressure + "\t" + FormDL4.JointReport.strRecCoolTime + "\r\n";
             }
             str = "";
             if (FormDL4.bIsRecon && (FormDL4.strDisplayLanguage == "Русский"))
@@ -532,9 +532,9 @@ namespace DL4m
             if (FormDL4.JointReport.FusionTypeAndSpecCode == 1)
             {
                 LinkLabel label9 = this.linkLabelTextPage2;
-                label9.Text = label9.Text + this.strPressureLabelIndentation + FormDL4.GetDisplayText(0xa4) + "\t" + ((FormDL4.strDisplayLanguage == "Español") ? "\t" : "    ") + str + "\t" + FormDL4.JointReport.strRecBeadTime + "\r\n";
+                label9.Text = label9.Text + this.strPressureLabelIndentation + FormDL4.GetDisplayText(164) + "\t" + ((FormDL4.strDisplayLanguage == "Español") ? "\t" : "    ") + str + "\t" + FormDL4.JointReport.strRecBeadTime + "\r\n";
             }
-            string str4 = FormDL4.GetDisplayText(0x4b);
+            string str4 = FormDL4.GetDisplayText(75);
             str = "";
             if (!FormDL4.bIsRecon && (FormDL4.strDisplayLanguage == "Español"))
             {
@@ -548,15 +548,15 @@ namespace DL4m
         {
             this.linkLabelTextPage3.Text = "";
             LinkLabel linkLabelTextPage3 = this.linkLabelTextPage3;
-            linkLabelTextPage3.Text = linkLabelTextPage3.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(0x5f) + FormDL4.JointReport.strReconSerialNum + "\r\n";
+            linkLabelTextPage3.Text = linkLabelTextPage3.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(95) + FormDL4.JointReport.strReconSerialNum + "\r\n";
             LinkLabel label2 = this.linkLabelTextPage3;
-            label2.Text = label2.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(0x60) + FormDL4.JointReport.strSoftwareProductName + " " + FormDL4.JointReport.strSoftwareVersion + "\r\n";
+            label2.Text = label2.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(96) + FormDL4.JointReport.strSoftwareProductName + " " + FormDL4.JointReport.strSoftwareVersion + "\r\n";
             LinkLabel label3 = this.linkLabelTextPage3;
             label3.Text = label3.Text + this.ItemNum++.ToString() + ". DataLogger®: " + FormDL4.JointReport.strDL4serialNum + "\r\n";
             LinkLabel label4 = this.linkLabelTextPage3;
-            label4.Text = label4.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(0x61) + FormDL4.JointReport.strDL4fmVersion + "\r\n";
+            label4.Text = label4.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(97) + FormDL4.JointReport.strDL4fmVersion + "\r\n";
             LinkLabel label5 = this.linkLabelTextPage3;
-            label5.Text = label5.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(0x62) + FormDL4.JointReport.strCalibrationDate + "\r\n";
+            label5.Text = label5.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(98) + FormDL4.JointReport.strCalibrationDate + "\r\n";
         }
 
         private void HideAllReportPages()
@@ -594,21 +594,21 @@ namespace DL4m
             switch (this.PageIndex)
             {
                 case 1:
-                    this.linkLabelReportTitle.Text = FormDL4.GetDisplayText(0x59) + " 1:";
+                    this.linkLabelReportTitle.Text = FormDL4.GetDisplayText(89) + " 1:";
                     this.linkLabelTextPage1.Visible = true;
                     this.menuItemBack.Enabled = true;
                     this.menuItemNextEnd.Enabled = true;
                     break;
 
                 case 2:
-                    this.linkLabelReportTitle.Text = FormDL4.GetDisplayText(0x59) + " 2:";
+                    this.linkLabelReportTitle.Text = FormDL4.GetDisplayText(89) + " 2:";
                     this.linkLabelTextPage2.Visible = true;
                     this.menuItemBack.Enabled = true;
                     this.menuItemNextEnd.Enabled = true;
                     break;
 
                 case 3:
-                    this.linkLabelReportTitle.Text = FormDL4.GetDisplayText(0x59) + " 3:";
+                    this.linkLabelReportTitle.Text = FormDL4.GetDisplayText(89) + " 3:";
                     this.linkLabelTextPage3.Visible = true;
                     this.menuItemBack.Enabled = true;
                     this.menuItemNextEnd.Enabled = true;
@@ -617,7 +617,7 @@ namespace DL4m
                 case 4:
                     this.linkLabelReportTitle.Text = FormDL4.GetDisplayText(90) + ":";
                     this.textBoxNotes.Visible = true;
-                    this.buttonAppendNotes.Text = FormDL4.GetDisplayText(0x6c) + "...";
+                    this.buttonAppendNotes.Text = FormDL4.GetDisplayText(108) + "...";
                     this.buttonAppendNotes.Visible = true;
                     this.menuItemBack.Enabled = true;
                     this.menuItemNextEnd.Enabled = true;
@@ -660,7 +660,7 @@ namespace DL4m
                     for (int i = 1; i < (FormDL4.JointReport.aListPressurePSI.Count - 3); i++)
                     {
                         int num2 = ((int)FormDL4.JointReport.aListTimeMS[i]) - ((int)FormDL4.JointReport.aListTimeMS[i + 1]);
-                        if (Math.Abs(num2) <= 0x578)
+                        if (Math.Abs(num2) <= 1400)
                         {
                             num2 = ((short)FormDL4.JointReport.aListPressurePSI[i]) - ((short)FormDL4.JointReport.aListPressurePSI[i + 1]);
                             if (Math.Abs(num2) < 5)
@@ -727,7 +727,7 @@ namespace DL4m
                             // threshold must be reached by one unbroken rise.
                             for (index = num - 1; index > 0; index--)
                             {
-                                if (((((int)FormDL4.JointReport.aListTimeMS[num]) - ((int)FormDL4.JointReport.aListTimeMS[index])) <= 0x7d0) && (((short)FormDL4.JointReport.aListPressurePSI[num]) >= ((short)FormDL4.JointReport.aListPressurePSI[index])))
+                                if (((((int)FormDL4.JointReport.aListTimeMS[num]) - ((int)FormDL4.JointReport.aListTimeMS[index])) <= 2000) && (((short)FormDL4.JointReport.aListPressurePSI[num]) >= ((short)FormDL4.JointReport.aListPressurePSI[index])))
                                 {
                                     if (((short)FormDL4.JointReport.aListPressurePSI[index - 1]) > ((short)FormDL4.JointReport.aListPressurePSI[index]))
                                     {
@@ -773,7 +773,7 @@ namespace DL4m
                         // index 0 when the record starts later than that.
                         for (num7 = num; num7 > 0; num7--)
                         {
-                            if (((int)FormDL4.JointReport.aListTimeMS[num7]) <= (this.FrontEndTime - 0x7530))
+                            if (((int)FormDL4.JointReport.aListTimeMS[num7]) <= (this.FrontEndTime - FrontEndStartOffset))
                             {
                                 break;
                             }
@@ -793,14 +793,14 @@ namespace DL4m
         }
 
         /// <summary>
-        /// On page 1, Back closes the form, so it carries text 0x6b, the same text Next shows on
+        /// On page 1, Back closes the form, so it carries text 107, the same text Next shows on
         /// the last page.
         /// </summary>
         private void SetBackOrEndText()
         {
             if (this.PageIndex == 1)
             {
-                this.menuItemBack.Text = "<< " + FormDL4.GetDisplayText(0x6b);
+                this.menuItemBack.Text = "<< " + FormDL4.GetDisplayText(107);
             }
             else
             {
@@ -838,7 +838,7 @@ namespace DL4m
         {
             if (this.PageIndex == this.NumPages)
             {
-                this.menuItemNextEnd.Text = FormDL4.GetDisplayText(0x6b) + " >>";
+                this.menuItemNextEnd.Text = FormDL4.GetDisplayText(107) + " >>";
             }
             else
             {
@@ -919,13 +919,13 @@ namespace DL4m
         /// </summary>
         private string TimeCntToHrMnSecSub(int nTimeCount)
         {
-            int num = ((nTimeCount / 1000) / 60) / 60;
-            int num2 = ((nTimeCount / 1000) / 60) - (num * 60);
+            int num = ((nTimeCount / _SECONDS) / 60) / 60;
+            int num2 = ((nTimeCount / _SECONDS) / 60) - (num * 60);
             if (num2 < 0)
             {
                 num2 = 0;
             }
-            int num3 = (nTimeCount / 1000) - (num2 * 60);
+            int num3 = (nTimeCount / _SECONDS) - (num2 * 60);
             num3 -= (num * 60) * 60;
             if (num3 < 0)
             {
@@ -949,7 +949,7 @@ namespace DL4m
             // if the recording ended earlier.
             if (FormDL4.JointReport.bSpecRangesAvailable && FormDL4.JointReport.bUserShowSpecRanges)
             {
-                int num2 = FormDL4.JointReport.TotalSpecTimeInSeconds * 0x3e8;
+                int num2 = FormDL4.JointReport.TotalSpecTimeInSeconds * _SECONDS;
                 if (num < num2)
                 {
                     num = num2;
@@ -960,7 +960,7 @@ namespace DL4m
                 case ePlotType.eFrontEnd:
                     // Front-end graph: runs from 0 to 10 s after FrontEndTime, capped at the end
                     // time. With no front end found, this is the first 10 s.
-                    this.m_nTimeMax = this.FrontEndTime + 0x2710;
+                    this.m_nTimeMax = this.FrontEndTime + 10000;
                     if (this.m_nTimeMax > num)
                     {
                         this.m_nTimeMax = num;
@@ -970,12 +970,12 @@ namespace DL4m
                 case ePlotType.eOpenClose:
                     // Open/close graph: runs from 30 s before to 5 s after FrontEndTime, clipped
                     // to 0 and to the end time, so it is normally a 35 s window.
-                    this.m_nTimeMin = this.FrontEndTime - 0x7530;
+                    this.m_nTimeMin = this.FrontEndTime - FrontEndStartOffset;
                     if (this.m_nTimeMin < 0)
                     {
                         this.m_nTimeMin = 0;
                     }
-                    this.m_nTimeMax = this.FrontEndTime + 0x1388;
+                    this.m_nTimeMax = this.FrontEndTime + FrontEndStopOffset;
                     if (this.m_nTimeMax > num)
                     {
                         this.m_nTimeMax = num;
@@ -992,7 +992,7 @@ namespace DL4m
             }
             if (this.graphType == ePlotType.eOpenClose)
             {
-                this.m_nTimeGridSize = 0x2710;
+                this.m_nTimeGridSize = 10000;
             }
             else
             {
@@ -1204,7 +1204,7 @@ namespace DL4m
                 {
                     // The open/close graph stays blank when its window is under 20 s, e.g. a front
                     // end found at 12 s gives a 0–17 s window.
-                    if ((this.m_nTimeMax - this.m_nTimeMin) < 0x4e20)
+                    if ((this.m_nTimeMax - this.m_nTimeMin) < 20000)
                     {
                         return;
                     }
@@ -1260,7 +1260,7 @@ namespace DL4m
         /// </summary>
         private int GetRangeRectWidth(int StartX, int TimeInSeconds, Rectangle rectPlot)
         {
-            int num = ((TimeInSeconds * 0x3e8) * rectPlot.Width) / (this.m_nTimeMax - this.m_nTimeMin);
+            int num = ((TimeInSeconds * _SECONDS) * rectPlot.Width) / (this.m_nTimeMax - this.m_nTimeMin);
             if ((num + StartX) > rectPlot.Right)
             {
                 num = rectPlot.Right - StartX;
@@ -1298,21 +1298,21 @@ namespace DL4m
                 int num4;
                 if (this.FrontEndTime == 0)
                 {
-                    num4 = ((FormDL4.JointReport.TotalSpecTimeInSeconds - FormDL4.JointReport.MinCoolTimeInSeconds) - FormDL4.JointReport.MinFuseTimeInSeconds) * 0x3e8;
+                    num4 = ((FormDL4.JointReport.TotalSpecTimeInSeconds - FormDL4.JointReport.MinCoolTimeInSeconds) - FormDL4.JointReport.MinFuseTimeInSeconds) * _SECONDS;
                 }
                 else
                 {
                     num4 = this.FrontEndTime;
                 }
-                num = this.TimeToXcoord(num4 - (((FormDL4.JointReport.MinSoakTimeInSeconds + FormDL4.JointReport.MinBeadTimeInSeconds) + (FormDL4.JointReport.MaxOpenCloseTimeInSeconds / 2)) * 0x3e8), rectPlot);
-                int num2 = this.TimeToXcoord(num4 - ((FormDL4.JointReport.MinSoakTimeInSeconds + (FormDL4.JointReport.MaxOpenCloseTimeInSeconds / 2)) * 0x3e8), rectPlot);
+                num = this.TimeToXcoord(num4 - (((FormDL4.JointReport.MinSoakTimeInSeconds + FormDL4.JointReport.MinBeadTimeInSeconds) + (FormDL4.JointReport.MaxOpenCloseTimeInSeconds / 2)) * _SECONDS), rectPlot);
+                int num2 = this.TimeToXcoord(num4 - ((FormDL4.JointReport.MinSoakTimeInSeconds + (FormDL4.JointReport.MaxOpenCloseTimeInSeconds / 2)) * _SECONDS), rectPlot);
                 width = num2 - num;
                 int y = this.psiToYcoord(FormDL4.JointReport.MaxBeadPressurePSI, rectPlot);
                 height = this.GetRangeRectHeight(FormDL4.JointReport.MaxBeadPressurePSI - FormDL4.JointReport.MinBeadPressurePSI, rectPlot);
                 // If the bead box would start before time 0, it is moved right to begin at the
                 // left edge with its width kept, then trimmed at the right edge. Otherwise, when
                 // only the window hides its start, the hidden part is cut off.
-                if (num4 < ((FormDL4.JointReport.MinSoakTimeInSeconds + FormDL4.JointReport.MinBeadTimeInSeconds) + (FormDL4.JointReport.MaxOpenCloseTimeInSeconds / 2)) * 0x3e8)
+                if (num4 < ((FormDL4.JointReport.MinSoakTimeInSeconds + FormDL4.JointReport.MinBeadTimeInSeconds) + (FormDL4.JointReport.MaxOpenCloseTimeInSeconds / 2)) * _SECONDS)
                 {
                     if (num < rectPlot.Left)
                     {
@@ -1334,13 +1334,13 @@ namespace DL4m
                 {
                     e.Graphics.FillRectangle(new SolidBrush(Color.LightSalmon), num, y, width, height);
                 }
-                num = this.TimeToXcoord(num4 - ((FormDL4.JointReport.MinSoakTimeInSeconds + (FormDL4.JointReport.MaxOpenCloseTimeInSeconds / 2)) * 0x3e8), rectPlot);
-                num2 = this.TimeToXcoord(num4 - ((FormDL4.JointReport.MaxOpenCloseTimeInSeconds / 2) * 0x3e8), rectPlot);
+                num = this.TimeToXcoord(num4 - ((FormDL4.JointReport.MinSoakTimeInSeconds + (FormDL4.JointReport.MaxOpenCloseTimeInSeconds / 2)) * _SECONDS), rectPlot);
+                num2 = this.TimeToXcoord(num4 - ((FormDL4.JointReport.MaxOpenCloseTimeInSeconds / 2) * _SECONDS), rectPlot);
                 width = num2 - num;
                 y = this.psiToYcoord(FormDL4.JointReport.MaxSoakPressurePSI, rectPlot);
                 height = this.GetRangeRectHeight(FormDL4.JointReport.MaxSoakPressurePSI - FormDL4.JointReport.MinSoakPressurePSI, rectPlot);
                 // Same rule as the bead box, tested against the soak time alone.
-                if (num4 < (FormDL4.JointReport.MinSoakTimeInSeconds * 0x3e8))
+                if (num4 < (FormDL4.JointReport.MinSoakTimeInSeconds * _SECONDS))
                 {
                     if (num < rectPlot.Left)
                     {
@@ -1366,7 +1366,7 @@ namespace DL4m
                 {
                     e.Graphics.FillRectangle(new SolidBrush(Color.LightGreen), num, y, width, height);
                 }
-                num = this.TimeToXcoord(num4 - (FormDL4.JointReport.MaxOpenCloseTimeInSeconds * 0x3e8), rectPlot);
+                num = this.TimeToXcoord(num4 - (FormDL4.JointReport.MaxOpenCloseTimeInSeconds * _SECONDS), rectPlot);
                 width = this.GetRangeRectWidth(num, FormDL4.JointReport.MaxOpenCloseTimeInSeconds, rectPlot);
                 int psiPress = this.m_npsiMax;
                 y = this.psiToYcoord(psiPress, rectPlot);
@@ -1392,7 +1392,7 @@ namespace DL4m
                 e.Graphics.FillRectangle(new SolidBrush(Color.LightBlue), num, y, width, height);
                 // The cool box takes the fuse colour when MaxFusePressurePSI is 0.
                 SolidBrush brush = (FormDL4.JointReport.MaxFusePressurePSI == 0) ? new SolidBrush(Color.LightBlue) : new SolidBrush(Color.Khaki);
-                num = this.TimeToXcoord(num4 + (FormDL4.JointReport.MinFuseTimeInSeconds * 0x3e8), rectPlot);
+                num = this.TimeToXcoord(num4 + (FormDL4.JointReport.MinFuseTimeInSeconds * _SECONDS), rectPlot);
                 width = this.GetRangeRectWidth(num, FormDL4.JointReport.MinCoolTimeInSeconds, rectPlot);
                 y = this.psiToYcoord(FormDL4.JointReport.MaxCoolPressurePSI, rectPlot);
                 height = this.GetRangeRectHeight(FormDL4.JointReport.MaxCoolPressurePSI - FormDL4.JointReport.MinCoolPressurePSI, rectPlot);
@@ -1454,19 +1454,19 @@ namespace DL4m
 
         private void panelFrontEnd_Paint(object sender, PaintEventArgs e)
         {
-            this.linkLabelReportTitle.Text = FormDL4.GetDisplayText(0x63) + " (" + this.SearchPercent + "% " + FormDL4.GetDisplayText(100) + ")";
+            this.linkLabelReportTitle.Text = FormDL4.GetDisplayText(99) + " (" + this.SearchPercent + "% " + FormDL4.GetDisplayText(100) + ")";
             this.DrawPressureProfile(ePlotType.eFrontEnd, e);
         }
 
         private void panelOpenClose_Paint(object sender, PaintEventArgs e)
         {
-            this.linkLabelReportTitle.Text = FormDL4.GetDisplayText(0x65);
+            this.linkLabelReportTitle.Text = FormDL4.GetDisplayText(101);
             this.DrawPressureProfile(ePlotType.eOpenClose, e);
         }
 
         private void panelSummary_Paint(object sender, PaintEventArgs e)
         {
-            this.linkLabelReportTitle.Text = FormDL4.GetDisplayText(0x66) + " (" + FormDL4.JointReport.aListPressurePSI.Count + " " + FormDL4.GetDisplayText(0x67) + ")";
+            this.linkLabelReportTitle.Text = FormDL4.GetDisplayText(102) + " (" + FormDL4.JointReport.aListPressurePSI.Count + " " + FormDL4.GetDisplayText(103) + ")";
             this.DrawPressureProfile(ePlotType.eSummary, e);
         }
 
@@ -1541,66 +1541,66 @@ namespace DL4m
             this.menuItemNextEnd.Click += new EventHandler(this.menuItemNextEnd_Click_1);
             this.linkLabelTextPage1.Font = new Font("Tahoma", 9f, FontStyle.Bold);
             this.linkLabelTextPage1.ForeColor = Color.Black;
-            this.linkLabelTextPage1.Location = new Point(13, 0x3f);
+            this.linkLabelTextPage1.Location = new Point(13, 63);
             this.linkLabelTextPage1.Name = "linkLabelTextPage1";
-            this.linkLabelTextPage1.Size = new Size(0x35, 0x11);
+            this.linkLabelTextPage1.Size = new Size(53, 17);
             this.linkLabelTextPage1.TabIndex = 0;
             this.linkLabelTextPage1.Text = "Page 1:";
             this.linkLabelTextPage2.Font = new Font("Tahoma", 9f, FontStyle.Bold);
             this.linkLabelTextPage2.ForeColor = Color.Black;
-            this.linkLabelTextPage2.Location = new Point(4, 0x58);
+            this.linkLabelTextPage2.Location = new Point(4, 88);
             this.linkLabelTextPage2.Name = "linkLabelTextPage2";
-            this.linkLabelTextPage2.Size = new Size(0x3e, 0x18);
+            this.linkLabelTextPage2.Size = new Size(62, 24);
             this.linkLabelTextPage2.TabIndex = 1;
             this.linkLabelTextPage2.Text = "Page 2:";
-            this.panelFrontEnd.Location = new Point(0xbd, 0x35);
+            this.panelFrontEnd.Location = new Point(189, 53);
             this.panelFrontEnd.Name = "panelFrontEnd";
-            this.panelFrontEnd.Size = new Size(50, 0x1b);
+            this.panelFrontEnd.Size = new Size(50, 27);
             this.panelFrontEnd.Paint += new PaintEventHandler(this.panelFrontEnd_Paint);
-            this.panelSummary.Location = new Point(0xc4, 0x56);
+            this.panelSummary.Location = new Point(196, 86);
             this.panelSummary.Name = "panelSummary";
-            this.panelSummary.Size = new Size(0x2b, 0x1b);
+            this.panelSummary.Size = new Size(43, 27);
             this.panelSummary.Paint += new PaintEventHandler(this.panelSummary_Paint);
             this.textBoxNotes.Font = new Font("Tahoma", 9f, FontStyle.Bold);
-            this.textBoxNotes.Location = new Point(130, 0x49);
+            this.textBoxNotes.Location = new Point(130, 73);
             this.textBoxNotes.Multiline = true;
             this.textBoxNotes.Name = "textBoxNotes";
             this.textBoxNotes.ReadOnly = true;
             this.textBoxNotes.ScrollBars = ScrollBars.Vertical;
-            this.textBoxNotes.Size = new Size(0x35, 0x27);
+            this.textBoxNotes.Size = new Size(53, 39);
             this.textBoxNotes.TabIndex = 4;
             this.textBoxNotes.Text = "Notes:";
             this.linkLabelTextPage3.Font = new Font("Tahoma", 9f, FontStyle.Bold);
             this.linkLabelTextPage3.ForeColor = Color.Black;
-            this.linkLabelTextPage3.Location = new Point(0x3f, 0x5f);
+            this.linkLabelTextPage3.Location = new Point(63, 95);
             this.linkLabelTextPage3.Name = "linkLabelTextPage3";
-            this.linkLabelTextPage3.Size = new Size(0x3d, 0x11);
+            this.linkLabelTextPage3.Size = new Size(61, 17);
             this.linkLabelTextPage3.TabIndex = 5;
             this.linkLabelTextPage3.Text = "Page 3:";
             this.linkLabelReportTitle.Font = new Font("Tahoma", 9f, FontStyle.Bold);
             this.linkLabelReportTitle.ForeColor = Color.Black;
             this.linkLabelReportTitle.Location = new Point(0, 0);
             this.linkLabelReportTitle.Name = "linkLabelReportTitle";
-            this.linkLabelReportTitle.Size = new Size(240, 0x1f);
+            this.linkLabelReportTitle.Size = new Size(240, 31);
             this.linkLabelReportTitle.TabIndex = 8;
             this.linkLabelReportTitle.Text = "Report Title Line #1\r\nReport Tilte Line #2";
             this.linkLabelReportTitle.Click += new EventHandler(this.linkLabelReportTitle_Click);
-            this.panelOpenClose.Location = new Point(0x51, 0x36);
+            this.panelOpenClose.Location = new Point(81, 54);
             this.panelOpenClose.Name = "panelOpenClose";
-            this.panelOpenClose.Size = new Size(0x2b, 0x20);
+            this.panelOpenClose.Size = new Size(43, 32);
             this.panelOpenClose.Paint += new PaintEventHandler(this.panelOpenClose_Paint);
             this.timerJointReport.Interval = 50;
             this.timerJointReport.Tick += new EventHandler(this.timerJointReport_Tick);
-            this.buttonAppendNotes.Location = new Point(0x2f, 0xea);
+            this.buttonAppendNotes.Location = new Point(47, 234);
             this.buttonAppendNotes.Name = "buttonAppendNotes";
-            this.buttonAppendNotes.Size = new Size(0x93, 20);
+            this.buttonAppendNotes.Size = new Size(147, 20);
             this.buttonAppendNotes.TabIndex = 11;
             this.buttonAppendNotes.Text = "Append Notes...";
             this.buttonAppendNotes.Click += new EventHandler(this.buttonAppendNotes_Click);
             base.AutoScaleDimensions = new SizeF(96f, 96f);
             base.AutoScaleMode = AutoScaleMode.Dpi;
             this.AutoScroll = true;
-            base.ClientSize = new Size(240, 0x10c);
+            base.ClientSize = new Size(240, 268);
             base.ControlBox = false;
             base.Controls.Add(this.buttonAppendNotes);
             base.Controls.Add(this.panelOpenClose);
