@@ -158,33 +158,22 @@ namespace DL4m
         private void BuildReportPage1()
         {
             this.linkLabelTextPage1.Text = "";
-            LinkLabel linkLabelTextPage1 = this.linkLabelTextPage1;
-            linkLabelTextPage1.Text = linkLabelTextPage1.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(81) + FormDL4.JointReport.strDateAndTime + "\r\n";
-            LinkLabel label2 = this.linkLabelTextPage1;
-            label2.Text = label2.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(82) + FormDL4.JointReport.JointNumber.ToString() + "\r\n";
-            LinkLabel label3 = this.linkLabelTextPage1;
-            label3.Text = label3.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(83) + FormDL4.JointReport.strJobNumber + "\r\n";
-            LinkLabel label4 = this.linkLabelTextPage1;
-            label4.Text = label4.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(84) + FormDL4.JointReport.strOperatorNumber + "\r\n";
-            LinkLabel label5 = this.linkLabelTextPage1;
-            label5.Text = label5.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(85) + FormDL4.JointReport.strMachineID + "\r\n";
-            LinkLabel label6 = this.linkLabelTextPage1;
-            label6.Text = label6.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(86) + FormDL4.JointReport.strMachineModel + "\r\n";
-            LinkLabel label7 = this.linkLabelTextPage1;
-            label7.Text = label7.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(87) + FormDL4.JointReport.strPistonArea + "\r\n";
-            LinkLabel label8 = this.linkLabelTextPage1;
-            label8.Text = label8.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(88) + FormDL4.JointReport.strPipeMaterial + "\r\n";
+            this.linkLabelTextPage1.Text += this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(81) + FormDL4.JointReport.strDateAndTime + "\r\n";
+            this.linkLabelTextPage1.Text += this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(82) + FormDL4.JointReport.JointNumber.ToString() + "\r\n";
+            this.linkLabelTextPage1.Text += this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(83) + FormDL4.JointReport.strJobNumber + "\r\n";
+            this.linkLabelTextPage1.Text += this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(84) + FormDL4.JointReport.strOperatorNumber + "\r\n";
+            this.linkLabelTextPage1.Text += this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(85) + FormDL4.JointReport.strMachineID + "\r\n";
+            this.linkLabelTextPage1.Text += this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(86) + FormDL4.JointReport.strMachineModel + "\r\n";
+            this.linkLabelTextPage1.Text += this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(87) + FormDL4.JointReport.strPistonArea + "\r\n";
+            this.linkLabelTextPage1.Text += this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(88) + FormDL4.JointReport.strPipeMaterial + "\r\n";
         }
 
         private void BuildReportPage2()
         {
             this.linkLabelTextPage2.Text = "";
-            LinkLabel linkLabelTextPage2 = this.linkLabelTextPage2;
-            linkLabelTextPage2.Text = linkLabelTextPage2.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(21) + "\r\n" + FormDL4.strIndentSpacing + FormDL4.JointReport.strFusionTypeAndSpec + "\r\n";
-            LinkLabel label2 = this.linkLabelTextPage2;
-            label2.Text = label2.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(23) + ": " + FormDL4.JointReport.strMinSpecHeaterTempAndUnit + "\r\n";
-            LinkLabel label3 = this.linkLabelTextPage2;
-            label3.Text = label3.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(153) + ": " + FormDL4.JointReport.strExtProbeTemp + "\r\n";
+            this.linkLabelTextPage2.Text += this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(21) + "\r\n" + FormDL4.strIndentSpacing + FormDL4.JointReport.strFusionTypeAndSpec + "\r\n";
+            this.linkLabelTextPage2.Text += this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(23) + ": " + FormDL4.JointReport.strMinSpecHeaterTempAndUnit + "\r\n";
+            this.linkLabelTextPage2.Text += this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(153) + ": " + FormDL4.JointReport.strExtProbeTemp + "\r\n";
             int fusionTypeAndSpecCode = FormDL4.JointReport.FusionTypeAndSpecCode;
             // Fusion codes not listed here add no pressure table, only the lines before and after
             // it.
@@ -217,12 +206,10 @@ namespace DL4m
                     this.BuildButtOtherReport();
                     break;
             }
-            LinkLabel label4 = this.linkLabelTextPage2;
-            label4.Text = label4.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(50) + ": " + FormDL4.JointReport.strDragPressure + "\r\n";
+            this.linkLabelTextPage2.Text += this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(50) + ": " + FormDL4.JointReport.strDragPressure + "\r\n";
             if (FormDL4.JointReport.FusionTypeAndSpecCode == 0)
             {
-                LinkLabel label5 = this.linkLabelTextPage2;
-                label5.Text = label5.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(158) + ": " + FormDL4.JointReport.strFuseIFP + FormDL4.JointReport.strPressureUnit + "\r\n";
+                this.linkLabelTextPage2.Text += this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(158) + ": " + FormDL4.JointReport.strFuseIFP + FormDL4.JointReport.strPressureUnit + "\r\n";
             }
         }
 
@@ -233,20 +220,15 @@ namespace DL4m
             // recorded value for each stage.
             if (FormDL4.JointReport.SidewallEnterForceFromLabel == 1)
             {
-                LinkLabel linkLabelTextPage2 = this.linkLabelTextPage2;
-                linkLabelTextPage2.Text = linkLabelTextPage2.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(138) + " (" + FormDL4.JointReport.strPressureUnit + "): \r\n";
-                this.linkLabelTextPage2.Text = this.linkLabelTextPage2.Text + "\r\n";
-                LinkLabel label2 = this.linkLabelTextPage2;
-                label2.Text = label2.Text + this.strPressureLabelIndentation + FormDL4.GetDisplayText(162) + ": " + FormDL4.JointReport.strBeadIFP + "\r\n";
-                LinkLabel label3 = this.linkLabelTextPage2;
-                label3.Text = label3.Text + this.strPressureLabelIndentation + FormDL4.GetDisplayText(163) + ": " + FormDL4.JointReport.strSoakIFP + "\r\n";
-                LinkLabel label4 = this.linkLabelTextPage2;
-                label4.Text = label4.Text + this.strPressureLabelIndentation + FormDL4.GetDisplayText(165) + ": " + FormDL4.JointReport.strFuseIFP + "\r\n";
+                this.linkLabelTextPage2.Text += this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(138) + " (" + FormDL4.JointReport.strPressureUnit + "): \r\n";
+                this.linkLabelTextPage2.Text += "\r\n";
+                this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + FormDL4.GetDisplayText(162) + ": " + FormDL4.JointReport.strBeadIFP + "\r\n";
+                this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + FormDL4.GetDisplayText(163) + ": " + FormDL4.JointReport.strSoakIFP + "\r\n";
+                this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + FormDL4.GetDisplayText(165) + ": " + FormDL4.JointReport.strFuseIFP + "\r\n";
             }
             else
             {
-                LinkLabel label5 = this.linkLabelTextPage2;
-                label5.Text = label5.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(91) + " (" + FormDL4.JointReport.strPressureUnit + "): \r\n";
+                this.linkLabelTextPage2.Text += this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(91) + " (" + FormDL4.JointReport.strPressureUnit + "): \r\n";
                 // The extra tabs pad columns for particular languages. Each line has its own
                 // language set, so they must be changed line by line.
                 string str = "";
@@ -261,15 +243,13 @@ namespace DL4m
                 {
                     str = "\t";
                 }
-                LinkLabel label6 = this.linkLabelTextPage2;
-                label6.Text = label6.Text + "\t\t" + str + FormDL4.GetDisplayText(93) + "\t" + FormDL4.JointReport.strPressureUnit + "\r\n";
+                this.linkLabelTextPage2.Text += "\t\t" + str + FormDL4.GetDisplayText(93) + "\t" + FormDL4.JointReport.strPressureUnit + "\r\n";
                 str = "";
                 if (FormDL4.bIsRecon && (FormDL4.strDisplayLanguage == "Русский"))
                 {
                     str = "\t";
                 }
-                LinkLabel label7 = this.linkLabelTextPage2;
-                label7.Text = label7.Text + this.strPressureLabelIndentation + FormDL4.GetDisplayText(162) + str + "\t" + FormDL4.JointReport.strBeadIFP + "\t" + FormDL4.JointReport.strRecBeadPressure + "\r\n";
+                this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + FormDL4.GetDisplayText(162) + str + "\t" + FormDL4.JointReport.strBeadIFP + "\t" + FormDL4.JointReport.strRecBeadPressure + "\r\n";
                 str = "";
                 if (FormDL4.bIsRecon)
                 {
@@ -282,10 +262,8 @@ namespace DL4m
                 {
                     str = "\t";
                 }
-                LinkLabel label8 = this.linkLabelTextPage2;
-                label8.Text = label8.Text + this.strPressureLabelIndentation + FormDL4.GetDisplayText(163) + "\t" + str + FormDL4.JointReport.strSoakIFP + "\t" + FormDL4.JointReport.strRecSoakPressure + "\r\n";
-                LinkLabel label9 = this.linkLabelTextPage2;
-                label9.Text = label9.Text + this.strPressureLabelIndentation + FormDL4.GetDisplayText(165) + "\t" + FormDL4.JointReport.strFuseIFP + "\t" + FormDL4.JointReport.strRecFusePressure + "\r\n";
+                this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + FormDL4.GetDisplayText(163) + "\t" + str + FormDL4.JointReport.strSoakIFP + "\t" + FormDL4.JointReport.strRecSoakPressure + "\r\n";
+                this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + FormDL4.GetDisplayText(165) + "\t" + FormDL4.JointReport.strFuseIFP + "\t" + FormDL4.JointReport.strRecFusePressure + "\r\n";
             }
         }
 
@@ -294,8 +272,7 @@ namespace DL4m
         /// </summary>
         private void BuildButtOtherReport()
         {
-            LinkLabel linkLabelTextPage2 = this.linkLabelTextPage2;
-            linkLabelTextPage2.Text = linkLabelTextPage2.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(91) + " (" + FormDL4.JointReport.strPressureUnit + "): \r\n";
+            this.linkLabelTextPage2.Text += this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(91) + " (" + FormDL4.JointReport.strPressureUnit + "): \r\n";
             string str = "";
             if (FormDL4.bIsRecon)
             {
@@ -308,17 +285,14 @@ namespace DL4m
             {
                 str = "\t";
             }
-            LinkLabel label2 = this.linkLabelTextPage2;
-            label2.Text = label2.Text + "\t\t" + str + FormDL4.GetDisplayText(93) + "\t" + FormDL4.JointReport.strPressureUnit + "\r\n";
-            LinkLabel label3 = this.linkLabelTextPage2;
-            label3.Text = label3.Text + this.strPressureLabelIndentation + FormDL4.GetDisplayText(162) + "\t" + FormDL4.JointReport.strBeadIFP + "\t" + FormDL4.JointReport.strRecBeadPressure + "\r\n";
+            this.linkLabelTextPage2.Text += "\t\t" + str + FormDL4.GetDisplayText(93) + "\t" + FormDL4.JointReport.strPressureUnit + "\r\n";
+            this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + FormDL4.GetDisplayText(162) + "\t" + FormDL4.JointReport.strBeadIFP + "\t" + FormDL4.JointReport.strRecBeadPressure + "\r\n";
             str = "";
             if (!FormDL4.bIsRecon && (FormDL4.strDisplayLanguage == "Español"))
             {
                 str = "\t";
             }
-            LinkLabel label4 = this.linkLabelTextPage2;
-            label4.Text = label4.Text + this.strPressureLabelIndentation + FormDL4.GetDisplayText(163) + str + "\t" + FormDL4.JointReport.strSoakIFP + "\t" + FormDL4.JointReport.strRecSoakPressure + "\r\n";
+            this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + FormDL4.GetDisplayText(163) + str + "\t" + FormDL4.JointReport.strSoakIFP + "\t" + FormDL4.JointReport.strRecSoakPressure + "\r\n";
             string str2 = FormDL4.GetDisplayText(42);
             if (FormDL4.bIsRecon)
             {
@@ -333,8 +307,7 @@ namespace DL4m
             }
             if (FormDL4.JointReport.strRecFusePressure != "-----")
             {
-                LinkLabel label5 = this.linkLabelTextPage2;
-                label5.Text = label5.Text + this.strPressureLabelIndentation + str2 + "\t" + FormDL4.JointReport.strFuseIFP + "\t" + FormDL4.JointReport.strRecFusePressure + "\r\n";
+                this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + str2 + "\t" + FormDL4.JointReport.strFuseIFP + "\t" + FormDL4.JointReport.strRecFusePressure + "\r\n";
             }
             string str3 = FormDL4.GetDisplayText(43);
             if (FormDL4.bIsRecon)
@@ -350,8 +323,7 @@ namespace DL4m
             }
             if (FormDL4.JointReport.strRecCoolPressure != "-----")
             {
-                LinkLabel label6 = this.linkLabelTextPage2;
-                label6.Text = label6.Text + this.strPressureLabelIndentation + str3 + "\t" + FormDL4.JointReport.strCoolIFP + "\t" + FormDL4.JointReport.strRecCoolPressure + "\r\n";
+                this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + str3 + "\t" + FormDL4.JointReport.strCoolIFP + "\t" + FormDL4.JointReport.strRecCoolPressure + "\r\n";
             }
         }
 
@@ -361,8 +333,7 @@ namespace DL4m
         /// </summary>
         private void BuildDualContainmentReport()
         {
-            LinkLabel linkLabelTextPage2 = this.linkLabelTextPage2;
-            linkLabelTextPage2.Text = linkLabelTextPage2.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(91) + " (" + FormDL4.JointReport.strPressureUnit + "): \r\n";
+            this.linkLabelTextPage2.Text += this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(91) + " (" + FormDL4.JointReport.strPressureUnit + "): \r\n";
             string str = "";
             if (FormDL4.bIsRecon)
             {
@@ -375,17 +346,14 @@ namespace DL4m
             {
                 str = "\t";
             }
-            LinkLabel label2 = this.linkLabelTextPage2;
-            label2.Text = label2.Text + "\t\t" + str + FormDL4.GetDisplayText(93) + "\t" + FormDL4.JointReport.strPressureUnit + "\r\n";
-            LinkLabel label3 = this.linkLabelTextPage2;
-            label3.Text = label3.Text + this.strPressureLabelIndentation + FormDL4.GetDisplayText(162) + "\t" + FormDL4.JointReport.strBeadIFP + "\t" + FormDL4.JointReport.strRecBeadPressure + "\r\n";
+            this.linkLabelTextPage2.Text += "\t\t" + str + FormDL4.GetDisplayText(93) + "\t" + FormDL4.JointReport.strPressureUnit + "\r\n";
+            this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + FormDL4.GetDisplayText(162) + "\t" + FormDL4.JointReport.strBeadIFP + "\t" + FormDL4.JointReport.strRecBeadPressure + "\r\n";
             str = "";
             if (!FormDL4.bIsRecon && (FormDL4.strDisplayLanguage == "Español"))
             {
                 str = "\t";
             }
-            LinkLabel label4 = this.linkLabelTextPage2;
-            label4.Text = label4.Text + this.strPressureLabelIndentation + FormDL4.GetDisplayText(163) + str + "\t" + FormDL4.JointReport.strSoakIFP + "\t" + FormDL4.JointReport.strRecSoakPressure + "\r\n";
+            this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + FormDL4.GetDisplayText(163) + str + "\t" + FormDL4.JointReport.strSoakIFP + "\t" + FormDL4.JointReport.strRecSoakPressure + "\r\n";
             string str2 = FormDL4.GetDisplayText(42);
             if (FormDL4.bIsRecon)
             {
@@ -400,8 +368,7 @@ namespace DL4m
             }
             if (FormDL4.JointReport.strRecFusePressure != "-----")
             {
-                LinkLabel label5 = this.linkLabelTextPage2;
-                label5.Text = label5.Text + this.strPressureLabelIndentation + str2 + "\t" + FormDL4.JointReport.strFuseIFP + "\t" + FormDL4.JointReport.strRecFusePressure + "\r\n";
+                this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + str2 + "\t" + FormDL4.JointReport.strFuseIFP + "\t" + FormDL4.JointReport.strRecFusePressure + "\r\n";
             }
             string str3 = FormDL4.GetDisplayText(43);
             if (FormDL4.bIsRecon)
@@ -417,8 +384,7 @@ namespace DL4m
             }
             if (FormDL4.JointReport.strRecCoolPressure != "-----")
             {
-                LinkLabel label6 = this.linkLabelTextPage2;
-                label6.Text = label6.Text + this.strPressureLabelIndentation + str3 + "\t" + FormDL4.JointReport.strCoolIFP + "\t" + FormDL4.JointReport.strRecCoolPressure + "\r\n";
+                this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + str3 + "\t" + FormDL4.JointReport.strCoolIFP + "\t" + FormDL4.JointReport.strRecCoolPressure + "\r\n";
             }
         }
 
@@ -430,8 +396,7 @@ namespace DL4m
         private void BuildButtISOreport()
         {
             string str = "";
-            LinkLabel linkLabelTextPage2 = this.linkLabelTextPage2;
-            linkLabelTextPage2.Text = linkLabelTextPage2.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(91) + " (" + FormDL4.JointReport.strPressureUnit + ") " + FormDL4.GetDisplayText(114) + ":\r\n";
+            this.linkLabelTextPage2.Text += this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(91) + " (" + FormDL4.JointReport.strPressureUnit + ") " + FormDL4.GetDisplayText(114) + ":\r\n";
             str = "";
             if (FormDL4.strDisplayLanguage == "Español")
             {
@@ -441,8 +406,7 @@ namespace DL4m
             {
                 str = "\t";
             }
-            LinkLabel label2 = this.linkLabelTextPage2;
-            label2.Text = label2.Text + "\t\t" + str + FormDL4.JointReport.strPressureUnit + "\t\r\n";
+            this.linkLabelTextPage2.Text += "\t\t" + str + FormDL4.JointReport.strPressureUnit + "\t\r\n";
             string strRecBeadTime = FormDL4.JointReport.strRecBeadTime;
             if (FormDL4.JointReport.FusionTypeAndSpecCode == 0)
             {
@@ -457,8 +421,7 @@ namespace DL4m
             {
                 str = "\t";
             }
-            LinkLabel label3 = this.linkLabelTextPage2;
-            label3.Text = label3.Text + this.strPressureLabelIndentation + FormDL4.GetDisplayText(162) + "\t" + str + FormDL4.JointReport.strRecBeadPressure + "\t" + strRecBeadTime + "\r\n";
+            this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + FormDL4.GetDisplayText(162) + "\t" + str + FormDL4.JointReport.strRecBeadPressure + "\t" + strRecBeadTime + "\r\n";
             str = "";
             if (FormDL4.strDisplayLanguage == "Español")
             {
@@ -472,8 +435,7 @@ namespace DL4m
                     str = "\t";
                 }
             }
-            LinkLabel label4 = this.linkLabelTextPage2;
-            label4.Text = label4.Text + this.strPressureLabelIndentation + FormDL4.GetDisplayText(163) + "\t" + str + FormDL4.JointReport.strRecSoakPressure + "\t" + FormDL4.JointReport.strRecSoakTime + "\r\n";
+            this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + FormDL4.GetDisplayText(163) + "\t" + str + FormDL4.JointReport.strRecSoakPressure + "\t" + FormDL4.JointReport.strRecSoakTime + "\r\n";
             str = "";
             if (FormDL4.strDisplayLanguage == "Español")
             {
@@ -485,8 +447,7 @@ namespace DL4m
             }
             if (FormDL4.JointReport.FusionTypeAndSpecCode == 0)
             {
-                LinkLabel label6 = this.linkLabelTextPage2;
-                label6.Text = label6.Text + this.strPressureLabelIndentation + FormDL4.GetDisplayText(164) + "\t" + str + "\t" + FormDL4.JointReport.strRecBeadTime + "\r\n";
+                this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + FormDL4.GetDisplayText(164) + "\t" + str + "\t" + FormDL4.JointReport.strRecBeadTime + "\r\n";
             }
             string str2 = FormDL4.GetDisplayText(42);
             if (FormDL4.bIsRecon)
@@ -504,8 +465,7 @@ namespace DL4m
             // just one of them is present, it takes label 165 in place of its own.
             if (FormDL4.JointReport.strRecFusePressure != "-----")
             {
-                LinkLabel label7 = this.linkLabelTextPage2;
-                label7.Text = label7.Text + this.strPressureLabelIndentation + (((FormDL4.JointReport.strRecCoolPressure != "-----") ? str2 : FormDL4.GetDisplayText(165))) + "\t" + FormDL4.JointReport.strRecFusePressure + "\t" + FormDL4.JointReport.strRecFuseTime + "\r\n";
+                this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + (((FormDL4.JointReport.strRecCoolPressure != "-----") ? str2 : FormDL4.GetDisplayText(165))) + "\t" + FormDL4.JointReport.strRecFusePressure + "\t" + FormDL4.JointReport.strRecFuseTime + "\r\n";
             }
             string str3 = FormDL4.GetDisplayText(43);
             if (FormDL4.bIsRecon)
@@ -521,8 +481,7 @@ namespace DL4m
             }
             if (FormDL4.JointReport.strRecCoolPressure != "-----")
             {
-                LinkLabel label8 = this.linkLabelTextPage2;
-                label8.Text = label8.Text + this.strPressureLabelIndentation + (((FormDL4.JointReport.strRecFusePressure != "-----") ? str3 : FormDL4.GetDisplayText(165))) + "\t" + FormDL4.JointReport.strRecCoolPressure + "\t" + FormDL4.JointReport.strRecCoolTime + "\r\n";
+                this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + (((FormDL4.JointReport.strRecFusePressure != "-----") ? str3 : FormDL4.GetDisplayText(165))) + "\t" + FormDL4.JointReport.strRecCoolPressure + "\t" + FormDL4.JointReport.strRecCoolTime + "\r\n";
             }
             str = "";
             if (FormDL4.bIsRecon && (FormDL4.strDisplayLanguage == "Русский"))
@@ -531,8 +490,7 @@ namespace DL4m
             }
             if (FormDL4.JointReport.FusionTypeAndSpecCode == 1)
             {
-                LinkLabel label9 = this.linkLabelTextPage2;
-                label9.Text = label9.Text + this.strPressureLabelIndentation + FormDL4.GetDisplayText(164) + "\t" + ((FormDL4.strDisplayLanguage == "Español") ? "\t" : "    ") + str + "\t" + FormDL4.JointReport.strRecBeadTime + "\r\n";
+                this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + FormDL4.GetDisplayText(164) + "\t" + ((FormDL4.strDisplayLanguage == "Español") ? "\t" : "    ") + str + "\t" + FormDL4.JointReport.strRecBeadTime + "\r\n";
             }
             string str4 = FormDL4.GetDisplayText(75);
             str = "";
@@ -540,23 +498,17 @@ namespace DL4m
             {
                 str = "\t";
             }
-            LinkLabel label10 = this.linkLabelTextPage2;
-            label10.Text = label10.Text + this.strPressureLabelIndentation + str4 + "\t\t" + str + FormDL4.JointReport.strRecOpenCloseTime + "\r\n";
+            this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + str4 + "\t\t" + str + FormDL4.JointReport.strRecOpenCloseTime + "\r\n";
         }
 
         private void BuildReportPage3()
         {
             this.linkLabelTextPage3.Text = "";
-            LinkLabel linkLabelTextPage3 = this.linkLabelTextPage3;
-            linkLabelTextPage3.Text = linkLabelTextPage3.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(95) + FormDL4.JointReport.strReconSerialNum + "\r\n";
-            LinkLabel label2 = this.linkLabelTextPage3;
-            label2.Text = label2.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(96) + FormDL4.JointReport.strSoftwareProductName + " " + FormDL4.JointReport.strSoftwareVersion + "\r\n";
-            LinkLabel label3 = this.linkLabelTextPage3;
-            label3.Text = label3.Text + this.ItemNum++.ToString() + ". DataLogger®: " + FormDL4.JointReport.strDL4serialNum + "\r\n";
-            LinkLabel label4 = this.linkLabelTextPage3;
-            label4.Text = label4.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(97) + FormDL4.JointReport.strDL4fmVersion + "\r\n";
-            LinkLabel label5 = this.linkLabelTextPage3;
-            label5.Text = label5.Text + this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(98) + FormDL4.JointReport.strCalibrationDate + "\r\n";
+            this.linkLabelTextPage3.Text += this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(95) + FormDL4.JointReport.strReconSerialNum + "\r\n";
+            this.linkLabelTextPage3.Text += this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(96) + FormDL4.JointReport.strSoftwareProductName + " " + FormDL4.JointReport.strSoftwareVersion + "\r\n";
+            this.linkLabelTextPage3.Text += this.ItemNum++.ToString() + ". DataLogger®: " + FormDL4.JointReport.strDL4serialNum + "\r\n";
+            this.linkLabelTextPage3.Text += this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(97) + FormDL4.JointReport.strDL4fmVersion + "\r\n";
+            this.linkLabelTextPage3.Text += this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(98) + FormDL4.JointReport.strCalibrationDate + "\r\n";
         }
 
         private void HideAllReportPages()
