@@ -231,38 +231,38 @@ namespace DL4m
                 this.linkLabelTextPage2.Text += this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(91) + " (" + FormDL4.JointReport.strPressureUnit + "): \r\n";
                 // The extra tabs pad columns for particular languages. Each line has its own
                 // language set, so they must be changed line by line.
-                string str = "";
+                string strTab = "";
                 if (FormDL4.bIsRecon)
                 {
                     if (((FormDL4.strDisplayLanguage == "Español") || (FormDL4.strDisplayLanguage == "Русский")) || (FormDL4.strDisplayLanguage == "Português"))
                     {
-                        str = "\t";
+                        strTab = "\t";
                     }
                 }
                 else if (FormDL4.strDisplayLanguage == "Español")
                 {
-                    str = "\t";
+                    strTab = "\t";
                 }
-                this.linkLabelTextPage2.Text += "\t\t" + str + FormDL4.GetDisplayText(93) + "\t" + FormDL4.JointReport.strPressureUnit + "\r\n";
-                str = "";
+                this.linkLabelTextPage2.Text += "\t\t" + strTab + FormDL4.GetDisplayText(93) + "\t" + FormDL4.JointReport.strPressureUnit + "\r\n";
+                strTab = "";
                 if (FormDL4.bIsRecon && (FormDL4.strDisplayLanguage == "Русский"))
                 {
-                    str = "\t";
+                    strTab = "\t";
                 }
-                this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + FormDL4.GetDisplayText(162) + str + "\t" + FormDL4.JointReport.strBeadIFP + "\t" + FormDL4.JointReport.strRecBeadPressure + "\r\n";
-                str = "";
+                this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + FormDL4.GetDisplayText(162) + strTab + "\t" + FormDL4.JointReport.strBeadIFP + "\t" + FormDL4.JointReport.strRecBeadPressure + "\r\n";
+                strTab = "";
                 if (FormDL4.bIsRecon)
                 {
                     if (FormDL4.strDisplayLanguage == "Русский")
                     {
-                        str = "\t";
+                        strTab = "\t";
                     }
                 }
                 else if (FormDL4.strDisplayLanguage == "Español")
                 {
-                    str = "\t";
+                    strTab = "\t";
                 }
-                this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + FormDL4.GetDisplayText(163) + "\t" + str + FormDL4.JointReport.strSoakIFP + "\t" + FormDL4.JointReport.strRecSoakPressure + "\r\n";
+                this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + FormDL4.GetDisplayText(163) + "\t" + strTab + FormDL4.JointReport.strSoakIFP + "\t" + FormDL4.JointReport.strRecSoakPressure + "\r\n";
                 this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + FormDL4.GetDisplayText(165) + "\t" + FormDL4.JointReport.strFuseIFP + "\t" + FormDL4.JointReport.strRecFusePressure + "\r\n";
             }
         }
@@ -273,57 +273,57 @@ namespace DL4m
         private void BuildButtOtherReport()
         {
             this.linkLabelTextPage2.Text += this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(91) + " (" + FormDL4.JointReport.strPressureUnit + "): \r\n";
-            string str = "";
+            string strTab = "";
             if (FormDL4.bIsRecon)
             {
                 if ((FormDL4.strDisplayLanguage == "Español") || (FormDL4.strDisplayLanguage == "Português"))
                 {
-                    str = "\t";
+                    strTab = "\t";
                 }
             }
             else if (FormDL4.strDisplayLanguage == "Español")
             {
-                str = "\t";
+                strTab = "\t";
             }
-            this.linkLabelTextPage2.Text += "\t\t" + str + FormDL4.GetDisplayText(93) + "\t" + FormDL4.JointReport.strPressureUnit + "\r\n";
+            this.linkLabelTextPage2.Text += "\t\t" + strTab + FormDL4.GetDisplayText(93) + "\t" + FormDL4.JointReport.strPressureUnit + "\r\n";
             this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + FormDL4.GetDisplayText(162) + "\t" + FormDL4.JointReport.strBeadIFP + "\t" + FormDL4.JointReport.strRecBeadPressure + "\r\n";
-            str = "";
+            strTab = "";
             if (!FormDL4.bIsRecon && (FormDL4.strDisplayLanguage == "Español"))
             {
-                str = "\t";
+                strTab = "\t";
             }
-            this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + FormDL4.GetDisplayText(163) + str + "\t" + FormDL4.JointReport.strSoakIFP + "\t" + FormDL4.JointReport.strRecSoakPressure + "\r\n";
-            string str2 = FormDL4.GetDisplayText(42);
+            this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + FormDL4.GetDisplayText(163) + strTab + "\t" + FormDL4.JointReport.strSoakIFP + "\t" + FormDL4.JointReport.strRecSoakPressure + "\r\n";
+            string strFuseLabel = FormDL4.GetDisplayText(42);
             if (FormDL4.bIsRecon)
             {
                 if ((FormDL4.strDisplayLanguage != "English") && (FormDL4.strDisplayLanguage != "Русский"))
                 {
-                    str2 = str2 + "\t";
+                    strFuseLabel = strFuseLabel + "\t";
                 }
             }
             else if ((((FormDL4.strDisplayLanguage == "Español") || (FormDL4.strDisplayLanguage == "English")) || (FormDL4.strDisplayLanguage == "Português")) || (FormDL4.strDisplayLanguage == "简体中文"))
             {
-                str2 = str2 + "\t";
+                strFuseLabel = strFuseLabel + "\t";
             }
             if (FormDL4.JointReport.strRecFusePressure != "-----")
             {
-                this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + str2 + "\t" + FormDL4.JointReport.strFuseIFP + "\t" + FormDL4.JointReport.strRecFusePressure + "\r\n";
+                this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + strFuseLabel + "\t" + FormDL4.JointReport.strFuseIFP + "\t" + FormDL4.JointReport.strRecFusePressure + "\r\n";
             }
-            string str3 = FormDL4.GetDisplayText(43);
+            string strCoolLabel = FormDL4.GetDisplayText(43);
             if (FormDL4.bIsRecon)
             {
                 if ((FormDL4.strDisplayLanguage != "Português") && (FormDL4.strDisplayLanguage != "Русский"))
                 {
-                    str3 = str3 + "\t";
+                    strCoolLabel = strCoolLabel + "\t";
                 }
             }
             else if (((FormDL4.strDisplayLanguage == "Español") || (FormDL4.strDisplayLanguage == "English")) || (FormDL4.strDisplayLanguage == "简体中文"))
             {
-                str3 = str3 + "\t";
+                strCoolLabel = strCoolLabel + "\t";
             }
             if (FormDL4.JointReport.strRecCoolPressure != "-----")
             {
-                this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + str3 + "\t" + FormDL4.JointReport.strCoolIFP + "\t" + FormDL4.JointReport.strRecCoolPressure + "\r\n";
+                this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + strCoolLabel + "\t" + FormDL4.JointReport.strCoolIFP + "\t" + FormDL4.JointReport.strRecCoolPressure + "\r\n";
             }
         }
 
@@ -334,57 +334,57 @@ namespace DL4m
         private void BuildDualContainmentReport()
         {
             this.linkLabelTextPage2.Text += this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(91) + " (" + FormDL4.JointReport.strPressureUnit + "): \r\n";
-            string str = "";
+            string strTab = "";
             if (FormDL4.bIsRecon)
             {
                 if ((FormDL4.strDisplayLanguage == "Español") || (FormDL4.strDisplayLanguage == "Português"))
                 {
-                    str = "\t";
+                    strTab = "\t";
                 }
             }
             else if (FormDL4.strDisplayLanguage == "Español")
             {
-                str = "\t";
+                strTab = "\t";
             }
-            this.linkLabelTextPage2.Text += "\t\t" + str + FormDL4.GetDisplayText(93) + "\t" + FormDL4.JointReport.strPressureUnit + "\r\n";
+            this.linkLabelTextPage2.Text += "\t\t" + strTab + FormDL4.GetDisplayText(93) + "\t" + FormDL4.JointReport.strPressureUnit + "\r\n";
             this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + FormDL4.GetDisplayText(162) + "\t" + FormDL4.JointReport.strBeadIFP + "\t" + FormDL4.JointReport.strRecBeadPressure + "\r\n";
-            str = "";
+            strTab = "";
             if (!FormDL4.bIsRecon && (FormDL4.strDisplayLanguage == "Español"))
             {
-                str = "\t";
+                strTab = "\t";
             }
-            this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + FormDL4.GetDisplayText(163) + str + "\t" + FormDL4.JointReport.strSoakIFP + "\t" + FormDL4.JointReport.strRecSoakPressure + "\r\n";
-            string str2 = FormDL4.GetDisplayText(42);
+            this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + FormDL4.GetDisplayText(163) + strTab + "\t" + FormDL4.JointReport.strSoakIFP + "\t" + FormDL4.JointReport.strRecSoakPressure + "\r\n";
+            string strFuseLabel = FormDL4.GetDisplayText(42);
             if (FormDL4.bIsRecon)
             {
                 if ((FormDL4.strDisplayLanguage != "English") && (FormDL4.strDisplayLanguage != "Русский"))
                 {
-                    str2 = str2 + "\t";
+                    strFuseLabel = strFuseLabel + "\t";
                 }
             }
             else if ((((FormDL4.strDisplayLanguage == "Español") || (FormDL4.strDisplayLanguage == "English")) || (FormDL4.strDisplayLanguage == "Português")) || (FormDL4.strDisplayLanguage == "简体中文"))
             {
-                str2 = str2 + "\t";
+                strFuseLabel = strFuseLabel + "\t";
             }
             if (FormDL4.JointReport.strRecFusePressure != "-----")
             {
-                this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + str2 + "\t" + FormDL4.JointReport.strFuseIFP + "\t" + FormDL4.JointReport.strRecFusePressure + "\r\n";
+                this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + strFuseLabel + "\t" + FormDL4.JointReport.strFuseIFP + "\t" + FormDL4.JointReport.strRecFusePressure + "\r\n";
             }
-            string str3 = FormDL4.GetDisplayText(43);
+            string strCoolLabel = FormDL4.GetDisplayText(43);
             if (FormDL4.bIsRecon)
             {
                 if ((FormDL4.strDisplayLanguage != "Português") && (FormDL4.strDisplayLanguage != "Русский"))
                 {
-                    str3 = str3 + "\t";
+                    strCoolLabel = strCoolLabel + "\t";
                 }
             }
             else if (((FormDL4.strDisplayLanguage == "Español") || (FormDL4.strDisplayLanguage == "English")) || (FormDL4.strDisplayLanguage == "简体中文"))
             {
-                str3 = str3 + "\t";
+                strCoolLabel = strCoolLabel + "\t";
             }
             if (FormDL4.JointReport.strRecCoolPressure != "-----")
             {
-                this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + str3 + "\t" + FormDL4.JointReport.strCoolIFP + "\t" + FormDL4.JointReport.strRecCoolPressure + "\r\n";
+                this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + strCoolLabel + "\t" + FormDL4.JointReport.strCoolIFP + "\t" + FormDL4.JointReport.strRecCoolPressure + "\r\n";
             }
         }
 
@@ -395,18 +395,18 @@ namespace DL4m
         /// </summary>
         private void BuildButtISOreport()
         {
-            string str = "";
+            string strTab = "";
             this.linkLabelTextPage2.Text += this.ItemNum++.ToString() + ". " + FormDL4.GetDisplayText(91) + " (" + FormDL4.JointReport.strPressureUnit + ") " + FormDL4.GetDisplayText(114) + ":\r\n";
-            str = "";
+            strTab = "";
             if (FormDL4.strDisplayLanguage == "Español")
             {
-                str = "\t";
+                strTab = "\t";
             }
             else if (FormDL4.bIsRecon && ((FormDL4.strDisplayLanguage == "Português") || (FormDL4.strDisplayLanguage == "Русский")))
             {
-                str = "\t";
+                strTab = "\t";
             }
-            this.linkLabelTextPage2.Text += "\t\t" + str + FormDL4.JointReport.strPressureUnit + "\t\r\n";
+            this.linkLabelTextPage2.Text += "\t\t" + strTab + FormDL4.JointReport.strPressureUnit + "\t\r\n";
             string strRecBeadTime = FormDL4.JointReport.strRecBeadTime;
             if (FormDL4.JointReport.FusionTypeAndSpecCode == 0)
             {
@@ -416,89 +416,89 @@ namespace DL4m
             {
                 strRecBeadTime = "1.0mm";
             }
-            str = "";
+            strTab = "";
             if (FormDL4.bIsRecon && (FormDL4.strDisplayLanguage == "Русский"))
             {
-                str = "\t";
+                strTab = "\t";
             }
-            this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + FormDL4.GetDisplayText(162) + "\t" + str + FormDL4.JointReport.strRecBeadPressure + "\t" + strRecBeadTime + "\r\n";
-            str = "";
+            this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + FormDL4.GetDisplayText(162) + "\t" + strTab + FormDL4.JointReport.strRecBeadPressure + "\t" + strRecBeadTime + "\r\n";
+            strTab = "";
             if (FormDL4.strDisplayLanguage == "Español")
             {
-                str = "\t";
+                strTab = "\t";
             }
             if (FormDL4.bIsRecon)
             {
-                str = "";
+                strTab = "";
                 if (FormDL4.strDisplayLanguage == "Русский")
                 {
-                    str = "\t";
+                    strTab = "\t";
                 }
             }
-            this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + FormDL4.GetDisplayText(163) + "\t" + str + FormDL4.JointReport.strRecSoakPressure + "\t" + FormDL4.JointReport.strRecSoakTime + "\r\n";
-            str = "";
+            this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + FormDL4.GetDisplayText(163) + "\t" + strTab + FormDL4.JointReport.strRecSoakPressure + "\t" + FormDL4.JointReport.strRecSoakTime + "\r\n";
+            strTab = "";
             if (FormDL4.strDisplayLanguage == "Español")
             {
-                str = "\t";
+                strTab = "\t";
             }
             else if (FormDL4.bIsRecon && (FormDL4.strDisplayLanguage == "Русский"))
             {
-                str = "\t";
+                strTab = "\t";
             }
             if (FormDL4.JointReport.FusionTypeAndSpecCode == 0)
             {
-                this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + FormDL4.GetDisplayText(164) + "\t" + str + "\t" + FormDL4.JointReport.strRecBeadTime + "\r\n";
+                this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + FormDL4.GetDisplayText(164) + "\t" + strTab + "\t" + FormDL4.JointReport.strRecBeadTime + "\r\n";
             }
-            string str2 = FormDL4.GetDisplayText(42);
+            string strFuseLabel = FormDL4.GetDisplayText(42);
             if (FormDL4.bIsRecon)
             {
                 if (FormDL4.strDisplayLanguage != "English")
                 {
-                    str2 = str2 + "\t";
+                    strFuseLabel = strFuseLabel + "\t";
                 }
             }
             else if ((((FormDL4.strDisplayLanguage == "Español") || (FormDL4.strDisplayLanguage == "English")) || (FormDL4.strDisplayLanguage == "Português")) || (FormDL4.strDisplayLanguage == "简体中文"))
             {
-                str2 = str2 + "\t";
+                strFuseLabel = strFuseLabel + "\t";
             }
             // Fuse and cool lines appear only when their recorded pressure is not "-----". When
             // just one of them is present, it takes label 165 in place of its own.
             if (FormDL4.JointReport.strRecFusePressure != "-----")
             {
-                this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + (((FormDL4.JointReport.strRecCoolPressure != "-----") ? str2 : FormDL4.GetDisplayText(165))) + "\t" + FormDL4.JointReport.strRecFusePressure + "\t" + FormDL4.JointReport.strRecFuseTime + "\r\n";
+                this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + (((FormDL4.JointReport.strRecCoolPressure != "-----") ? strFuseLabel : FormDL4.GetDisplayText(165))) + "\t" + FormDL4.JointReport.strRecFusePressure + "\t" + FormDL4.JointReport.strRecFuseTime + "\r\n";
             }
-            string str3 = FormDL4.GetDisplayText(43);
+            string strCoolLabel = FormDL4.GetDisplayText(43);
             if (FormDL4.bIsRecon)
             {
                 if (FormDL4.strDisplayLanguage != "Português")
                 {
-                    str3 = str3 + "\t";
+                    strCoolLabel = strCoolLabel + "\t";
                 }
             }
             else if (((FormDL4.strDisplayLanguage == "Español") || (FormDL4.strDisplayLanguage == "English")) || (FormDL4.strDisplayLanguage == "简体中文"))
             {
-                str3 = str3 + "\t";
+                strCoolLabel = strCoolLabel + "\t";
             }
             if (FormDL4.JointReport.strRecCoolPressure != "-----")
             {
-                this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + (((FormDL4.JointReport.strRecFusePressure != "-----") ? str3 : FormDL4.GetDisplayText(165))) + "\t" + FormDL4.JointReport.strRecCoolPressure + "\t" + FormDL4.JointReport.strRecCoolTime + "\r\n";
+                this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + (((FormDL4.JointReport.strRecFusePressure != "-----") ? strCoolLabel : FormDL4.GetDisplayText(165))) + "\t" + FormDL4.JointReport.strRecCoolPressure + "\t" + FormDL4.JointReport.strRecCoolTime + "\r\n";
             }
-            str = "";
+            strTab = "";
             if (FormDL4.bIsRecon && (FormDL4.strDisplayLanguage == "Русский"))
             {
-                str = "\t";
+                strTab = "\t";
             }
             if (FormDL4.JointReport.FusionTypeAndSpecCode == 1)
             {
-                this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + FormDL4.GetDisplayText(164) + "\t" + ((FormDL4.strDisplayLanguage == "Español") ? "\t" : "    ") + str + "\t" + FormDL4.JointReport.strRecBeadTime + "\r\n";
+                this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + FormDL4.GetDisplayText(164) + "\t" + ((FormDL4.strDisplayLanguage == "Español") ? "\t" : "    ") + strTab + "\t" + FormDL4.JointReport.strRecBeadTime + "\r\n";
             }
-            string str4 = FormDL4.GetDisplayText(75);
-            str = "";
+            string strOpenCloseLabel = FormDL4.GetDisplayText(75);
+            strTab = "";
             if (!FormDL4.bIsRecon && (FormDL4.strDisplayLanguage == "Español"))
             {
-                str = "\t";
+                strTab = "\t";
             }
-            this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + str4 + "\t\t" + str + FormDL4.JointReport.strRecOpenCloseTime + "\r\n";
+            this.linkLabelTextPage2.Text += this.strPressureLabelIndentation + strOpenCloseLabel + "\t\t" + strTab + FormDL4.JointReport.strRecOpenCloseTime + "\r\n";
         }
 
         private void BuildReportPage3()
@@ -611,20 +611,19 @@ namespace DL4m
                     // the list.
                     for (int i = 1; i < (FormDL4.JointReport.aListPressurePSI.Count - 3); i++)
                     {
-                        int num2 = ((int)FormDL4.JointReport.aListTimeMS[i]) - ((int)FormDL4.JointReport.aListTimeMS[i + 1]);
-                        if (Math.Abs(num2) <= 1400)
+                        int nDiff = ((int)FormDL4.JointReport.aListTimeMS[i]) - ((int)FormDL4.JointReport.aListTimeMS[i + 1]);
+                        if (Math.Abs(nDiff) <= 1400)
                         {
-                            num2 = ((short)FormDL4.JointReport.aListPressurePSI[i]) - ((short)FormDL4.JointReport.aListPressurePSI[i + 1]);
-                            if (Math.Abs(num2) < 5)
+                            nDiff = ((short)FormDL4.JointReport.aListPressurePSI[i]) - ((short)FormDL4.JointReport.aListPressurePSI[i + 1]);
+                            if (Math.Abs(nDiff) < 5)
                             {
-                                num2 = ((short)FormDL4.JointReport.aListPressurePSI[i - 1]) - ((short)FormDL4.JointReport.aListPressurePSI[i + 2]);
-                                if ((Math.Abs(num2) < 5) && ((((((short)FormDL4.JointReport.aListPressurePSI[i - 1]) < ((short)FormDL4.JointReport.aListPressurePSI[i])) || (((short)FormDL4.JointReport.aListPressurePSI[i]) < ((short)FormDL4.JointReport.aListPressurePSI[i + 1]))) || (((short)FormDL4.JointReport.aListPressurePSI[i + 1]) < ((short)FormDL4.JointReport.aListPressurePSI[i + 2]))) && (((((short)FormDL4.JointReport.aListPressurePSI[i - 1]) > ((short)FormDL4.JointReport.aListPressurePSI[i])) || (((short)FormDL4.JointReport.aListPressurePSI[i]) > ((short)FormDL4.JointReport.aListPressurePSI[i + 1]))) || (((short)FormDL4.JointReport.aListPressurePSI[i + 1]) > ((short)FormDL4.JointReport.aListPressurePSI[i + 2])))))
+                                nDiff = ((short)FormDL4.JointReport.aListPressurePSI[i - 1]) - ((short)FormDL4.JointReport.aListPressurePSI[i + 2]);
+                                if ((Math.Abs(nDiff) < 5) && ((((((short)FormDL4.JointReport.aListPressurePSI[i - 1]) < ((short)FormDL4.JointReport.aListPressurePSI[i])) || (((short)FormDL4.JointReport.aListPressurePSI[i]) < ((short)FormDL4.JointReport.aListPressurePSI[i + 1]))) || (((short)FormDL4.JointReport.aListPressurePSI[i + 1]) < ((short)FormDL4.JointReport.aListPressurePSI[i + 2]))) && (((((short)FormDL4.JointReport.aListPressurePSI[i - 1]) > ((short)FormDL4.JointReport.aListPressurePSI[i])) || (((short)FormDL4.JointReport.aListPressurePSI[i]) > ((short)FormDL4.JointReport.aListPressurePSI[i + 1]))) || (((short)FormDL4.JointReport.aListPressurePSI[i + 1]) > ((short)FormDL4.JointReport.aListPressurePSI[i + 2])))))
                                 {
-                                    // Written back as short, the type every read of this list
-                                    // casts to. Because i+1 is overwritten too, the next step of
-                                    // the loop sees the flattened value as its i-1.
-                                    FormDL4.JointReport.aListPressurePSI[i] = (short)FormDL4.JointReport.aListPressurePSI[i - 1];
-                                    FormDL4.JointReport.aListPressurePSI[i + 1] = (short)FormDL4.JointReport.aListPressurePSI[i - 1];
+                                    // Because i+1 is overwritten too, the next step of the loop
+                                    // sees the flattened value as its i-1.
+                                    FormDL4.JointReport.aListPressurePSI[i] = FormDL4.JointReport.aListPressurePSI[i - 1];
+                                    FormDL4.JointReport.aListPressurePSI[i + 1] = FormDL4.JointReport.aListPressurePSI[i - 1];
                                 }
                             }
                         }
@@ -652,89 +651,89 @@ namespace DL4m
         {
             try
             {
-                int num2;
-                int num = 0;
+                int searchEndTime;
+                int frontEndInx = 0;
                 // E.g. MaxPressurePSI 250 gives a 25 psi threshold; 20 gives 2, which is raised to
                 // 3.
-                int num3 = ((FormDL4.JointReport.MaxPressurePSI * 10) / 100);
-                if (num3 < 3)
+                int risePSI = ((FormDL4.JointReport.MaxPressurePSI * 10) / 100);
+                if (risePSI < 3)
                 {
-                    num3 = 3;
+                    risePSI = 3;
                 }
                 int count = FormDL4.JointReport.aListTimeMS.Count;
                 if (count > 2)
                 {
-                    int num5 = (int)FormDL4.JointReport.aListTimeMS[count - 1];
-                    num2 = (((int)FormDL4.JointReport.aListTimeMS[count - 1]) * this.SearchPercent) / 100;
-                    num = count - 2;
-                    while (num > 0)
+                    int lastTime = (int)FormDL4.JointReport.aListTimeMS[count - 1];
+                    searchEndTime = (((int)FormDL4.JointReport.aListTimeMS[count - 1]) * this.SearchPercent) / 100;
+                    frontEndInx = count - 2;
+                    while (frontEndInx > 0)
                     {
-                        if ((((short)FormDL4.JointReport.aListPressurePSI[num]) - ((short)FormDL4.JointReport.aListPressurePSI[num - 1])) > 2)
+                        if ((((short)FormDL4.JointReport.aListPressurePSI[frontEndInx]) - ((short)FormDL4.JointReport.aListPressurePSI[frontEndInx - 1])) > 2)
                         {
                             int index;
-                            bool flag = false;
-                            // Walks back while samples stay within 2000 ms of num and not above
-                            // it. It gives up when the pressure just before index is higher,
+                            bool bRiseFound = false;
+                            // Walks back while samples stay within 2000 ms of frontEndInx and not
+                            // above it. It gives up when the pressure just before index is higher,
                             // meaning index is the low point where this climb began, so the
                             // threshold must be reached by one unbroken rise.
-                            for (index = num - 1; index > 0; index--)
+                            for (index = frontEndInx - 1; index > 0; index--)
                             {
-                                if (((((int)FormDL4.JointReport.aListTimeMS[num]) - ((int)FormDL4.JointReport.aListTimeMS[index])) <= 2000) && (((short)FormDL4.JointReport.aListPressurePSI[num]) >= ((short)FormDL4.JointReport.aListPressurePSI[index])))
+                                if (((((int)FormDL4.JointReport.aListTimeMS[frontEndInx]) - ((int)FormDL4.JointReport.aListTimeMS[index])) <= 2000) && (((short)FormDL4.JointReport.aListPressurePSI[frontEndInx]) >= ((short)FormDL4.JointReport.aListPressurePSI[index])))
                                 {
                                     if (((short)FormDL4.JointReport.aListPressurePSI[index - 1]) > ((short)FormDL4.JointReport.aListPressurePSI[index]))
                                     {
                                         break;
                                     }
-                                    if ((((short)FormDL4.JointReport.aListPressurePSI[num]) - ((short)FormDL4.JointReport.aListPressurePSI[index])) >= num3)
+                                    if ((((short)FormDL4.JointReport.aListPressurePSI[frontEndInx]) - ((short)FormDL4.JointReport.aListPressurePSI[index])) >= risePSI)
                                     {
-                                        flag = true;
+                                        bRiseFound = true;
                                         break;
                                     }
                                     continue;
                                 }
                                 break;
                             }
-                            // With SearchPercent at 100, num2 is the final time, so the 90% limit
-                            // is the tighter one. A qualifying rise late in the recording is
+                            // With SearchPercent at 100, searchEndTime is the final time, so the 90%
+                            // limit is the tighter one. A qualifying rise late in the recording is
                             // passed over and the search goes on backward.
-                            if (flag && ((((int)FormDL4.JointReport.aListTimeMS[num]) < num2) && (((num5 * 90) / 100) > ((int)FormDL4.JointReport.aListTimeMS[num]))))
+                            if (bRiseFound && ((((int)FormDL4.JointReport.aListTimeMS[frontEndInx]) < searchEndTime) && (((lastTime * 90) / 100) > ((int)FormDL4.JointReport.aListTimeMS[frontEndInx]))))
                             {
                                 break;
                             }
                         }
-                        num--;
+                        frontEndInx--;
                     }
                 }
-                if (num == 0)
+                if (frontEndInx == 0)
                 {
                     this.FrontEndTime = 0;
                     this.FrontEndPlotStartInx = 0;
                 }
                 else
                 {
-                    if (num >= count)
+                    if (frontEndInx >= count)
                     {
-                        num = count - 1;
+                        frontEndInx = count - 1;
                     }
-                    this.FrontEndTime = (int)FormDL4.JointReport.aListTimeMS[num];
-                    int num7 = num;
-                    if (num > 0)
+                    this.FrontEndTime = (int)FormDL4.JointReport.aListTimeMS[frontEndInx];
+                    int plotStartInx = frontEndInx;
+                    if (frontEndInx > 0)
                     {
                         // Stops at the last sample at or before FrontEndTime minus 30000 ms, the
                         // same 30 s the open/close graph shows before the front end. It reaches
                         // index 0 when the record starts later than that.
-                        for (num7 = num; num7 > 0; num7--)
+                        for (plotStartInx = frontEndInx; plotStartInx > 0; plotStartInx--)
                         {
-                            if (((int)FormDL4.JointReport.aListTimeMS[num7]) <= (this.FrontEndTime - FrontEndStartOffset))
+                            if (((int)FormDL4.JointReport.aListTimeMS[plotStartInx]) <= (this.FrontEndTime - FrontEndStartOffset))
                             {
                                 break;
                             }
                         }
-                        this.FrontEndPlotStartInx = num7;
+                        this.FrontEndPlotStartInx = plotStartInx;
                     }
                     else
                     {
-                        this.FrontEndPlotStartInx = num;
+                        this.FrontEndPlotStartInx = frontEndInx;
                     }
                 }
             }
@@ -831,13 +830,13 @@ namespace DL4m
             switch (UnitInx)
             {
                 case 1:
-                    return string.Format("{0,5:0.0}", ((double)PSItoConvert) / 14.5);
+                    return string.Format("{0,5:0.0}", PSItoConvert / 14.5);
 
                 case 2:
-                    return string.Format("{0,5:0.0}", ((double)PSItoConvert) / 14.2);
+                    return string.Format("{0,5:0.0}", PSItoConvert / 14.2);
 
                 case 3:
-                    return string.Format("{0,5:0.00}", ((double)PSItoConvert) / 145.0);
+                    return string.Format("{0,5:0.00}", PSItoConvert / 145.0);
             }
             return string.Format("{0,5}", PSItoConvert);
         }
@@ -849,20 +848,20 @@ namespace DL4m
         /// </summary>
         private int GetGridSizeInx(int MaxValue, int NumGridDivision)
         {
-            int num;
-            int num3 = MaxValue / NumGridDivision;
-            for (num = this.GridSizeArray.Length - 1; num >= 0; num--)
+            int inx;
+            int maxGridSize = MaxValue / NumGridDivision;
+            for (inx = this.GridSizeArray.Length - 1; inx >= 0; inx--)
             {
-                if (num3 >= this.GridSizeArray[num])
+                if (maxGridSize >= this.GridSizeArray[inx])
                 {
                     break;
                 }
             }
-            if (num < 0)
+            if (inx < 0)
             {
-                num = 0;
+                inx = 0;
             }
-            return num;
+            return inx;
         }
 
         /// <summary>
@@ -871,19 +870,19 @@ namespace DL4m
         /// </summary>
         private string TimeCntToHrMnSecSub(int nTimeCount)
         {
-            int num = ((nTimeCount / _SECONDS) / 60) / 60;
-            int num2 = ((nTimeCount / _SECONDS) / 60) - (num * 60);
-            if (num2 < 0)
+            int hours = ((nTimeCount / _SECONDS) / 60) / 60;
+            int minutes = ((nTimeCount / _SECONDS) / 60) - (hours * 60);
+            if (minutes < 0)
             {
-                num2 = 0;
+                minutes = 0;
             }
-            int num3 = (nTimeCount / _SECONDS) - (num2 * 60);
-            num3 -= (num * 60) * 60;
-            if (num3 < 0)
+            int seconds = (nTimeCount / _SECONDS) - (minutes * 60);
+            seconds -= (hours * 60) * 60;
+            if (seconds < 0)
             {
-                num3 = 0;
+                seconds = 0;
             }
-            return (num.ToString() + ":" + num2.ToString("D2") + ":" + num3.ToString("D2"));
+            return (hours.ToString() + ":" + minutes.ToString("D2") + ":" + seconds.ToString("D2"));
         }
 
         /// <summary>
@@ -896,15 +895,15 @@ namespace DL4m
         {
             int index;
             this.m_nTimeMin = this.m_nTimeMax = 0;
-            int num = (int)FormDL4.JointReport.aListTimeMS[FormDL4.JointReport.aListTimeMS.Count - 1];
+            int endTime = (int)FormDL4.JointReport.aListTimeMS[FormDL4.JointReport.aListTimeMS.Count - 1];
             // With spec ranges shown, the time axis reaches at least TotalSpecTimeInSeconds, even
             // if the recording ended earlier.
             if (FormDL4.JointReport.bSpecRangesAvailable && FormDL4.JointReport.bUserShowSpecRanges)
             {
-                int num2 = FormDL4.JointReport.TotalSpecTimeInSeconds * _SECONDS;
-                if (num < num2)
+                int specEndTime = FormDL4.JointReport.TotalSpecTimeInSeconds * _SECONDS;
+                if (endTime < specEndTime)
                 {
-                    num = num2;
+                    endTime = specEndTime;
                 }
             }
             switch (this.graphType)
@@ -913,9 +912,9 @@ namespace DL4m
                     // Front-end graph: runs from 0 to 10 s after FrontEndTime, capped at the end
                     // time. With no front end found, this is the first 10 s.
                     this.m_nTimeMax = this.FrontEndTime + 10000;
-                    if (this.m_nTimeMax > num)
+                    if (this.m_nTimeMax > endTime)
                     {
-                        this.m_nTimeMax = num;
+                        this.m_nTimeMax = endTime;
                     }
                     break;
 
@@ -928,14 +927,14 @@ namespace DL4m
                         this.m_nTimeMin = 0;
                     }
                     this.m_nTimeMax = this.FrontEndTime + FrontEndStopOffset;
-                    if (this.m_nTimeMax > num)
+                    if (this.m_nTimeMax > endTime)
                     {
-                        this.m_nTimeMax = num;
+                        this.m_nTimeMax = endTime;
                     }
                     break;
 
                 default:
-                    this.m_nTimeMax = num;
+                    this.m_nTimeMax = endTime;
                     break;
             }
             if (this.m_nTimeMax == 0)
@@ -1000,34 +999,33 @@ namespace DL4m
             }
             // Converts the psi maximum to display units, truncating; the grid and its labels work
             // in these units.
-            double num5 = ((double)this.m_npsiMax) / this.m_dPressFact;
-            this.m_nPressMax = (int)num5;
-            int num3 = this.m_nPressMax;
+            this.m_nPressMax = (int)(this.m_npsiMax / this.m_dPressFact);
+            int nPressTop = this.m_nPressMax;
             // Picks a pressure step giving at most 4 divisions, then rounds the top up to the next
             // multiple strictly above the maximum. E.g. 450 psi shown in psi: step 100, top 500.
             // With factor 14.5, 450 psi gives 31; step 5 would give 6 divisions, so the step
             // becomes 10 and the top 40.
             index = this.GetGridSizeInx(this.m_nPressMax, 4);
-            int num6 = 4;
+            int nMaxPressDivision = 4;
             while (index < (this.GridSizeArray.Length - 1))
             {
-                if ((this.m_nPressMax / this.GridSizeArray[index]) <= num6)
+                if ((this.m_nPressMax / this.GridSizeArray[index]) <= nMaxPressDivision)
                 {
                     break;
                 }
                 index++;
             }
             this.m_nPressGridSize = this.GridSizeArray[index];
-            num3 = this.m_nPressMax / this.m_nPressGridSize;
-            num3 = num3 * this.m_nPressGridSize;
+            nPressTop = this.m_nPressMax / this.m_nPressGridSize;
+            nPressTop = nPressTop * this.m_nPressGridSize;
             // Always true after the floor above, so the top is always a full step above the data.
             // A maximum under one unit gives a top of 1.
-            if (num3 <= this.m_nPressMax)
+            if (nPressTop <= this.m_nPressMax)
             {
-                this.m_nPressMax = num3 + this.m_nPressGridSize;
+                this.m_nPressMax = nPressTop + this.m_nPressGridSize;
             }
             // Kept in psi so psiToYcoord can scale the raw samples directly.
-            this.m_npsiMax = (int)(((double)this.m_nPressMax) * this.m_dPressFact);
+            this.m_npsiMax = (int)(this.m_nPressMax * this.m_dPressFact);
         }
 
         /// <summary>
@@ -1053,11 +1051,11 @@ namespace DL4m
             Font font2 = new Font("Tahoma", 8f, FontStyle.Bold);
             Pen penGrid = new Pen(Color.LightGray);
             int x = 3;
-            // num2 is the right end of the first label, and later time labels that would overlap
-            // it are skipped. Widths are measured in the 9 pt font but drawn in 8 pt, which leaves
+            // firstLabelRight is the right end of the first label, and later time labels that would
+            // overlap it are skipped. Widths are measured in the 9 pt font but drawn in 8 pt, which leaves
             // a small extra margin.
-            int num2 = x + ((int)e.Graphics.MeasureString(str, font).Width);
-            e.Graphics.DrawString(str, font2, brush, (float)x, (float)rectPlot.Bottom);
+            int firstLabelRight = x + ((int)e.Graphics.MeasureString(str, font).Width);
+            e.Graphics.DrawString(str, font2, brush, x, rectPlot.Bottom);
             string text = "";
             for (int i = this.m_nTimeGridSize; i < (this.m_nTimeMax - this.m_nTimeMin); i += this.m_nTimeGridSize)
             {
@@ -1073,12 +1071,12 @@ namespace DL4m
                 }
                 int width = (int)e.Graphics.MeasureString(text, font).Width;
                 x -= (width / 2) - 1;
-                if (x >= num2)
+                if (x >= firstLabelRight)
                 {
                     // A label may run up to 20 px past the clip rectangle before it is dropped.
                     if ((x + width) <= (e.ClipRectangle.Right + 20))
                     {
-                        e.Graphics.DrawString(text, font2, brush, (float)x, (float)rectPlot.Bottom);
+                        e.Graphics.DrawString(text, font2, brush, x, rectPlot.Bottom);
                     }
                 }
             }
@@ -1087,17 +1085,17 @@ namespace DL4m
                 // j is in display units, and multiplying by m_dPressFact gives psi for
                 // psiToYcoord. The labels sit right-aligned 3 px left of the plot, vertically
                 // centred on their line.
-                double num6 = j * this.m_dPressFact;
-                int y = this.psiToYcoord((int)num6, rectPlot);
+                double psi = j * this.m_dPressFact;
+                int y = this.psiToYcoord((int)psi, rectPlot);
                 e.Graphics.DrawLine(penGrid, rectPlot.Left, y, rectPlot.Right, y);
                 text = string.Format("{0}", j);
-                int num8 = (int)e.Graphics.MeasureString(text, font).Width;
-                int num9 = (int)e.Graphics.MeasureString(text, font).Height;
-                x = rectPlot.Left - num8 - 3;
-                y -= num9 / 2;
-                if ((y >= (rectPlot.Top - (num9 / 2))) && (y <= (rectPlot.Bottom + (num9 / 2))))
+                int labelWidth = (int)e.Graphics.MeasureString(text, font).Width;
+                int labelHeight = (int)e.Graphics.MeasureString(text, font).Height;
+                x = rectPlot.Left - labelWidth - 3;
+                y -= labelHeight / 2;
+                if ((y >= (rectPlot.Top - (labelHeight / 2))) && (y <= (rectPlot.Bottom + (labelHeight / 2))))
                 {
-                    e.Graphics.DrawString(text, font, brush, (float)x, (float)y);
+                    e.Graphics.DrawString(text, font, brush, x, y);
                 }
             }
             penGrid.Dispose();
@@ -1110,14 +1108,13 @@ namespace DL4m
         /// </summary>
         private int psiToYcoord(int psiPress, Rectangle rectPlot)
         {
-            int num = rectPlot.Bottom - rectPlot.Top;
-            int num2 = rectPlot.Bottom - ((psiPress * num) / this.m_npsiMax);
-            int num3 = num2;
-            if (num3 < rectPlot.Top)
+            int plotHeight = rectPlot.Bottom - rectPlot.Top;
+            int y = rectPlot.Bottom - ((psiPress * plotHeight) / this.m_npsiMax);
+            if (y < rectPlot.Top)
             {
-                num3 = rectPlot.Top;
+                y = rectPlot.Top;
             }
-            return num3;
+            return y;
         }
 
         /// <summary>
@@ -1128,15 +1125,14 @@ namespace DL4m
         /// </summary>
         private int TimeToXcoord(int Time, Rectangle rectPlot)
         {
-            long num = rectPlot.Right - rectPlot.Left;
+            long plotWidth = rectPlot.Right - rectPlot.Left;
             Time -= this.m_nTimeMin;
             if (this.m_nTimeMax == this.m_nTimeMin)
             {
                 return 0;
             }
-            long num2 = ((Time * num) / (this.m_nTimeMax - this.m_nTimeMin)) + rectPlot.Left;
-            long num3 = num2;
-            return (int)num3;
+            long x = ((Time * plotWidth) / (this.m_nTimeMax - this.m_nTimeMin)) + rectPlot.Left;
+            return (int)x;
         }
 
         /// <summary>
@@ -1147,7 +1143,7 @@ namespace DL4m
         /// </summary>
         private void PlotData(PaintEventArgs e, Rectangle rectPlot)
         {
-            int num = 1;
+            int inx = 1;
             // No curve when the time window is under 2 ms, which includes the forced minimum of 1
             // from GetPlotParameters.
             if (this.m_nTimeMax >= 2)
@@ -1161,46 +1157,46 @@ namespace DL4m
                         return;
                     }
                     // Starts at the last sample 30 s before the front end instead of the
-                    // beginning. It is kept at least 1 so that num − 1 is a valid index.
-                    num = this.FrontEndPlotStartInx;
-                    if (num < 1)
+                    // beginning. It is kept at least 1 so that inx − 1 is a valid index.
+                    inx = this.FrontEndPlotStartInx;
+                    if (inx < 1)
                     {
-                        num = 1;
+                        inx = 1;
                     }
                 }
                 else
                 {
-                    num = 1;
+                    inx = 1;
                 }
                 Pen penData = new Pen(Color.Blue, 2f);
-                while (num < FormDL4.JointReport.aListPressurePSI.Count)
+                while (inx < FormDL4.JointReport.aListPressurePSI.Count)
                 {
-                    int num4 = this.TimeToXcoord((int)FormDL4.JointReport.aListTimeMS[num - 1], rectPlot);
-                    int num2 = this.psiToYcoord((short)FormDL4.JointReport.aListPressurePSI[num - 1], rectPlot);
-                    int num6 = this.TimeToXcoord((int)FormDL4.JointReport.aListTimeMS[num], rectPlot);
-                    int num5 = this.psiToYcoord((short)FormDL4.JointReport.aListPressurePSI[num], rectPlot);
-                    if ((num4 >= rectPlot.Left) && (num6 <= rectPlot.Right))
+                    int x1 = this.TimeToXcoord((int)FormDL4.JointReport.aListTimeMS[inx - 1], rectPlot);
+                    int y1 = this.psiToYcoord((short)FormDL4.JointReport.aListPressurePSI[inx - 1], rectPlot);
+                    int x2 = this.TimeToXcoord((int)FormDL4.JointReport.aListTimeMS[inx], rectPlot);
+                    int y2 = this.psiToYcoord((short)FormDL4.JointReport.aListPressurePSI[inx], rectPlot);
+                    if ((x1 >= rectPlot.Left) && (x2 <= rectPlot.Right))
                     {
-                        e.Graphics.DrawLine(penData, num4, num2, num6, num5);
+                        e.Graphics.DrawLine(penData, x1, y1, x2, y2);
                     }
-                    else if (num4 < rectPlot.Left)
+                    else if (x1 < rectPlot.Left)
                     {
-                        if ((num6 >= rectPlot.Left) && (num6 <= rectPlot.Right))
+                        if ((x2 >= rectPlot.Left) && (x2 <= rectPlot.Right))
                         {
-                            num4 = rectPlot.Left;
-                            e.Graphics.DrawLine(penData, num4, num2, num6, num5);
+                            x1 = rectPlot.Left;
+                            e.Graphics.DrawLine(penData, x1, y1, x2, y2);
                         }
                     }
-                    else if ((num6 > rectPlot.Right) && ((num4 >= rectPlot.Left) && (num4 <= rectPlot.Right)))
+                    else if ((x2 > rectPlot.Right) && ((x1 >= rectPlot.Left) && (x1 <= rectPlot.Right)))
                     {
-                        num6 = rectPlot.Right;
-                        e.Graphics.DrawLine(penData, num4, num2, num6, num5);
+                        x2 = rectPlot.Right;
+                        e.Graphics.DrawLine(penData, x1, y1, x2, y2);
                     }
-                    if (num6 >= rectPlot.Right)
+                    if (x2 >= rectPlot.Right)
                     {
                         break;
                     }
-                    num++;
+                    inx++;
                 }
                 penData.Dispose();
             }
@@ -1212,12 +1208,12 @@ namespace DL4m
         /// </summary>
         private int GetRangeRectWidth(int StartX, int TimeInSeconds, Rectangle rectPlot)
         {
-            int num = ((TimeInSeconds * _SECONDS) * rectPlot.Width) / (this.m_nTimeMax - this.m_nTimeMin);
-            if ((num + StartX) > rectPlot.Right)
+            int width = ((TimeInSeconds * _SECONDS) * rectPlot.Width) / (this.m_nTimeMax - this.m_nTimeMin);
+            if ((width + StartX) > rectPlot.Right)
             {
-                num = rectPlot.Right - StartX;
+                width = rectPlot.Right - StartX;
             }
-            return num;
+            return width;
         }
 
         /// <summary>
@@ -1230,8 +1226,8 @@ namespace DL4m
         }
 
         /// <summary>
-        /// Shades the spec boxes, anchored at num4. The anchor is the front-end time or, when none
-        /// was found, the spec start of fuse (total spec time less the minimum cool and fuse
+        /// Shades the spec boxes, anchored at anchorTime. The anchor is the front-end time or, when
+        /// none was found, the spec start of fuse (total spec time less the minimum cool and fuse
         /// times). Working backward from the anchor: the bead box ends where soak begins; soak ends
         /// half the maximum open/close time before the anchor; the open/close box covers the full
         /// maximum open/close time before the anchor, from MaxSoakPressurePSI to the top. Fuse and
@@ -1244,115 +1240,114 @@ namespace DL4m
         {
             if (FormDL4.JointReport.bUserShowSpecRanges && FormDL4.JointReport.bSpecRangesAvailable)
             {
-                int num;
+                int x;
                 int width;
                 int height;
-                int num4;
+                int anchorTime;
                 if (this.FrontEndTime == 0)
                 {
-                    num4 = ((FormDL4.JointReport.TotalSpecTimeInSeconds - FormDL4.JointReport.MinCoolTimeInSeconds) - FormDL4.JointReport.MinFuseTimeInSeconds) * _SECONDS;
+                    anchorTime = ((FormDL4.JointReport.TotalSpecTimeInSeconds - FormDL4.JointReport.MinCoolTimeInSeconds) - FormDL4.JointReport.MinFuseTimeInSeconds) * _SECONDS;
                 }
                 else
                 {
-                    num4 = this.FrontEndTime;
+                    anchorTime = this.FrontEndTime;
                 }
-                num = this.TimeToXcoord(num4 - (((FormDL4.JointReport.MinSoakTimeInSeconds + FormDL4.JointReport.MinBeadTimeInSeconds) + (FormDL4.JointReport.MaxOpenCloseTimeInSeconds / 2)) * _SECONDS), rectPlot);
-                int num2 = this.TimeToXcoord(num4 - ((FormDL4.JointReport.MinSoakTimeInSeconds + (FormDL4.JointReport.MaxOpenCloseTimeInSeconds / 2)) * _SECONDS), rectPlot);
-                width = num2 - num;
+                x = this.TimeToXcoord(anchorTime - (((FormDL4.JointReport.MinSoakTimeInSeconds + FormDL4.JointReport.MinBeadTimeInSeconds) + (FormDL4.JointReport.MaxOpenCloseTimeInSeconds / 2)) * _SECONDS), rectPlot);
+                int xEnd = this.TimeToXcoord(anchorTime - ((FormDL4.JointReport.MinSoakTimeInSeconds + (FormDL4.JointReport.MaxOpenCloseTimeInSeconds / 2)) * _SECONDS), rectPlot);
+                width = xEnd - x;
                 int y = this.psiToYcoord(FormDL4.JointReport.MaxBeadPressurePSI, rectPlot);
                 height = this.GetRangeRectHeight(FormDL4.JointReport.MaxBeadPressurePSI - FormDL4.JointReport.MinBeadPressurePSI, rectPlot);
                 // If the bead box would start before time 0, it is moved right to begin at the
                 // left edge with its width kept, then trimmed at the right edge. Otherwise, when
                 // only the window hides its start, the hidden part is cut off.
-                if (num4 < ((FormDL4.JointReport.MinSoakTimeInSeconds + FormDL4.JointReport.MinBeadTimeInSeconds) + (FormDL4.JointReport.MaxOpenCloseTimeInSeconds / 2)) * _SECONDS)
+                if (anchorTime < ((FormDL4.JointReport.MinSoakTimeInSeconds + FormDL4.JointReport.MinBeadTimeInSeconds) + (FormDL4.JointReport.MaxOpenCloseTimeInSeconds / 2)) * _SECONDS)
                 {
-                    if (num < rectPlot.Left)
+                    if (x < rectPlot.Left)
                     {
-                        num = rectPlot.Left;
+                        x = rectPlot.Left;
                     }
-                    num2 = num + width;
-                    if (num2 > rectPlot.Right)
+                    xEnd = x + width;
+                    if (xEnd > rectPlot.Right)
                     {
-                        num2 = rectPlot.Right;
-                        width = num2 - num;
+                        xEnd = rectPlot.Right;
+                        width = xEnd - x;
                     }
                 }
-                else if (num < rectPlot.Left)
+                else if (x < rectPlot.Left)
                 {
-                    width += num - rectPlot.Left;
-                    num = rectPlot.Left;
+                    width += x - rectPlot.Left;
+                    x = rectPlot.Left;
                 }
                 if (width > 0)
                 {
-                    e.Graphics.FillRectangle(new SolidBrush(Color.LightSalmon), num, y, width, height);
+                    e.Graphics.FillRectangle(new SolidBrush(Color.LightSalmon), x, y, width, height);
                 }
-                num = this.TimeToXcoord(num4 - ((FormDL4.JointReport.MinSoakTimeInSeconds + (FormDL4.JointReport.MaxOpenCloseTimeInSeconds / 2)) * _SECONDS), rectPlot);
-                num2 = this.TimeToXcoord(num4 - ((FormDL4.JointReport.MaxOpenCloseTimeInSeconds / 2) * _SECONDS), rectPlot);
-                width = num2 - num;
+                x = this.TimeToXcoord(anchorTime - ((FormDL4.JointReport.MinSoakTimeInSeconds + (FormDL4.JointReport.MaxOpenCloseTimeInSeconds / 2)) * _SECONDS), rectPlot);
+                xEnd = this.TimeToXcoord(anchorTime - ((FormDL4.JointReport.MaxOpenCloseTimeInSeconds / 2) * _SECONDS), rectPlot);
+                width = xEnd - x;
                 y = this.psiToYcoord(FormDL4.JointReport.MaxSoakPressurePSI, rectPlot);
                 height = this.GetRangeRectHeight(FormDL4.JointReport.MaxSoakPressurePSI - FormDL4.JointReport.MinSoakPressurePSI, rectPlot);
                 // Same rule as the bead box, tested against the soak time alone.
-                if (num4 < (FormDL4.JointReport.MinSoakTimeInSeconds * _SECONDS))
+                if (anchorTime < (FormDL4.JointReport.MinSoakTimeInSeconds * _SECONDS))
                 {
-                    if (num < rectPlot.Left)
+                    if (x < rectPlot.Left)
                     {
-                        num = rectPlot.Left;
+                        x = rectPlot.Left;
                     }
-                    num2 = num + width;
-                    if (num2 > rectPlot.Right)
+                    xEnd = x + width;
+                    if (xEnd > rectPlot.Right)
                     {
-                        num2 = rectPlot.Right;
-                        width = num2 - num;
+                        xEnd = rectPlot.Right;
+                        width = xEnd - x;
                     }
                 }
-                else if (num < rectPlot.Left)
+                else if (x < rectPlot.Left)
                 {
-                    width += num - rectPlot.Left;
-                    num = rectPlot.Left;
+                    width += x - rectPlot.Left;
+                    x = rectPlot.Left;
                 }
-                if ((width + num) > rectPlot.Right)
+                if ((width + x) > rectPlot.Right)
                 {
-                    width = rectPlot.Right - num;
+                    width = rectPlot.Right - x;
                 }
                 if (width > 0)
                 {
-                    e.Graphics.FillRectangle(new SolidBrush(Color.LightGreen), num, y, width, height);
+                    e.Graphics.FillRectangle(new SolidBrush(Color.LightGreen), x, y, width, height);
                 }
-                num = this.TimeToXcoord(num4 - (FormDL4.JointReport.MaxOpenCloseTimeInSeconds * _SECONDS), rectPlot);
-                width = this.GetRangeRectWidth(num, FormDL4.JointReport.MaxOpenCloseTimeInSeconds, rectPlot);
-                int psiPress = this.m_npsiMax;
-                y = this.psiToYcoord(psiPress, rectPlot);
-                height = this.GetRangeRectHeight(psiPress - FormDL4.JointReport.MaxSoakPressurePSI, rectPlot);
-                if ((width + num) > rectPlot.Right)
+                x = this.TimeToXcoord(anchorTime - (FormDL4.JointReport.MaxOpenCloseTimeInSeconds * _SECONDS), rectPlot);
+                width = this.GetRangeRectWidth(x, FormDL4.JointReport.MaxOpenCloseTimeInSeconds, rectPlot);
+                y = this.psiToYcoord(this.m_npsiMax, rectPlot);
+                height = this.GetRangeRectHeight(this.m_npsiMax - FormDL4.JointReport.MaxSoakPressurePSI, rectPlot);
+                if ((width + x) > rectPlot.Right)
                 {
-                    width = rectPlot.Right - num;
+                    width = rectPlot.Right - x;
                 }
-                if (num < rectPlot.Left)
+                if (x < rectPlot.Left)
                 {
-                    width += num - rectPlot.Left;
-                    num = rectPlot.Left;
+                    width += x - rectPlot.Left;
+                    x = rectPlot.Left;
                 }
-                e.Graphics.FillRectangle(new SolidBrush(Color.LightPink), num, y, width, height);
-                num = this.TimeToXcoord(num4, rectPlot);
-                width = this.GetRangeRectWidth(num, FormDL4.JointReport.MinFuseTimeInSeconds, rectPlot);
+                e.Graphics.FillRectangle(new SolidBrush(Color.LightPink), x, y, width, height);
+                x = this.TimeToXcoord(anchorTime, rectPlot);
+                width = this.GetRangeRectWidth(x, FormDL4.JointReport.MinFuseTimeInSeconds, rectPlot);
                 y = this.psiToYcoord(FormDL4.JointReport.MaxFusePressurePSI, rectPlot);
                 height = this.GetRangeRectHeight(FormDL4.JointReport.MaxFusePressurePSI - FormDL4.JointReport.MinFusePressurePSI, rectPlot);
-                if ((width + num) > rectPlot.Right)
+                if ((width + x) > rectPlot.Right)
                 {
-                    width = rectPlot.Right - num;
+                    width = rectPlot.Right - x;
                 }
-                e.Graphics.FillRectangle(new SolidBrush(Color.LightBlue), num, y, width, height);
+                e.Graphics.FillRectangle(new SolidBrush(Color.LightBlue), x, y, width, height);
                 // The cool box takes the fuse colour when MaxFusePressurePSI is 0.
                 SolidBrush brush = (FormDL4.JointReport.MaxFusePressurePSI == 0) ? new SolidBrush(Color.LightBlue) : new SolidBrush(Color.Khaki);
-                num = this.TimeToXcoord(num4 + (FormDL4.JointReport.MinFuseTimeInSeconds * _SECONDS), rectPlot);
-                width = this.GetRangeRectWidth(num, FormDL4.JointReport.MinCoolTimeInSeconds, rectPlot);
+                x = this.TimeToXcoord(anchorTime + (FormDL4.JointReport.MinFuseTimeInSeconds * _SECONDS), rectPlot);
+                width = this.GetRangeRectWidth(x, FormDL4.JointReport.MinCoolTimeInSeconds, rectPlot);
                 y = this.psiToYcoord(FormDL4.JointReport.MaxCoolPressurePSI, rectPlot);
                 height = this.GetRangeRectHeight(FormDL4.JointReport.MaxCoolPressurePSI - FormDL4.JointReport.MinCoolPressurePSI, rectPlot);
-                if ((width + num) > rectPlot.Right)
+                if ((width + x) > rectPlot.Right)
                 {
-                    width = rectPlot.Right - num;
+                    width = rectPlot.Right - x;
                 }
-                e.Graphics.FillRectangle(brush, num, y, width, height);
+                e.Graphics.FillRectangle(brush, x, y, width, height);
             }
         }
 
@@ -1373,8 +1368,8 @@ namespace DL4m
             int height = e.ClipRectangle.Height - ((int)((e.Graphics.MeasureString("999.9", font).Height * 2f) + (e.Graphics.MeasureString("999.9", font).Height / 2f)));
             Rectangle rectPlot = new Rectangle(x, y, width, height);
             string pressureUnit = FormDL4.JointReport.strPressureUnit;
-            SizeF ef = e.Graphics.MeasureString(pressureUnit, font);
-            e.Graphics.DrawString(pressureUnit, font, brush, x - ef.Width, (float)e.ClipRectangle.Top);
+            SizeF sizeUnit = e.Graphics.MeasureString(pressureUnit, font);
+            e.Graphics.DrawString(pressureUnit, font, brush, x - sizeUnit.Width, e.ClipRectangle.Top);
             Pen pen = new Pen(Color.LightGray, 2f);
             e.Graphics.DrawRectangle(pen, rectPlot);
             this.GetPlotParameters();
@@ -1444,12 +1439,8 @@ namespace DL4m
         /// </summary>
         private void buttonAppendNotes_Click(object sender, EventArgs e)
         {
-            FormAppendNotes notes = new FormAppendNotes
-            {
-                textBoxNotes = { 
-                    Text = FormDL4.JointReport.strNotes
-                }
-            };
+            FormAppendNotes notes = new FormAppendNotes();
+            notes.textBoxNotes.Text = FormDL4.JointReport.strNotes;
             notes.ShowDialog();
             if (notes.bNotesAppended)
             {
