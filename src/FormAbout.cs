@@ -90,7 +90,7 @@ namespace DL4m
             UpdatePressureSenderData();
             // A reading of exactly -9000 blanks the logger strings and disables zeroing until the
             // More menu is opened again.
-            if (FormDL4.CurrentPressureInPSI == -9000)
+            if (FormDL4.CurrentPressureInPSI == FusionCalc.NOT_CONNECTED)
                 ClearDLdata();
         }
 

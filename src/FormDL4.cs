@@ -1323,7 +1323,7 @@ namespace DL4m
                 }
                 else
                 {
-                    CurrentPressureInPSI = -9000;   // error code of no data 
+                    CurrentPressureInPSI = FusionCalc.NOT_CONNECTED;   // error code of no data 
                 }
             }
         }
@@ -1361,7 +1361,7 @@ namespace DL4m
                 catch (Exception exc)
                 {
                     if (SerialDataErrorCount < MAX_SERIAL_DATA_ERROR) SerialDataErrorCount++;
-                    CurrentPressureInPSI = -9020; // generic serial port problem code
+                    CurrentPressureInPSI = FusionCalc.COMM_ERROR; // generic serial port problem code
                     if (serialPortDL4.IsOpen)
                     {
                         serialPortDL4.DiscardInBuffer();        // gyro forbid!
@@ -1407,7 +1407,7 @@ namespace DL4m
                                     CurrentPressureInPSI = -9003;
                                     break;
                                 default:
-                                    CurrentPressureInPSI = -9021;    // generic error code for data invalid byte not fourn 0 through 3
+                                    CurrentPressureInPSI = FusionCalc.UNKNOWN_ERR;    // generic error code for data invalid byte not fourn 0 through 3
                                     break;
                             }
 
@@ -1548,7 +1548,7 @@ namespace DL4m
                 }
                 catch
                 {
-                    nPSI = -9021;
+                    nPSI = FusionCalc.UNKNOWN_ERR;
                 }
             }
             return nPSI;

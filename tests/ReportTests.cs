@@ -63,7 +63,7 @@ public class ReportTests : IDisposable
     public void LoggedReportIsReadBackAsOpenReadsIt()
     {
         string notes = "Сварка OK\r\n第二行 C:\\n";
-        string path = LogJoint(notes, new short[] { -9000, 20, 250, 246 });
+        string path = LogJoint(notes, new short[] { FusionCalc.NOT_CONNECTED, 20, 250, 246 });
         ReportFile report = FormDL4.JointReport;
         string started = report.strDateAndTime;
 
@@ -78,7 +78,7 @@ public class ReportTests : IDisposable
         Assert.Equal(250, report.MaxPressurePSI);
         Assert.Equal(180, report.MaxCoolPressurePSI);
         Assert.Equal(new[] { 0, 100, 200, 300 }, report.aListTimeMS.Cast<int>());
-        Assert.Equal(new short[] { -9000, 20, 250, 246 }, report.aListPressurePSI.Cast<short>());
+        Assert.Equal(new short[] { FusionCalc.NOT_CONNECTED, 20, 250, 246 }, report.aListPressurePSI.Cast<short>());
         // A bead size gives no bead time; the rest add up to the spec's total.
         Assert.Equal(0, report.MinBeadTimeInSeconds);
         Assert.Equal(90, report.MinSoakTimeInSeconds);
