@@ -110,19 +110,19 @@ namespace DL4m
             }
             if (PSItoConvert == AD_TIMEOUT)
             {
-                return FormDL4.GetDisplayText((int)FormDL4.eDisplayText.EDTX) + "(1)";
+                return FormDL4.GetDisplayText((int)FormDL4.eDisplayText.ERROR) + "(1)";
             }
             if (PSItoConvert == NACK_FROM_AD)
             {
-                return FormDL4.GetDisplayText((int)FormDL4.eDisplayText.EDTX) + "(2)";
+                return FormDL4.GetDisplayText((int)FormDL4.eDisplayText.ERROR) + "(2)";
             }
             else if (PSItoConvert == ADS1100_CONFIG_ERR)
             {
-                return FormDL4.GetDisplayText((int)FormDL4.eDisplayText.EDTX) + "(3)";
+                return FormDL4.GetDisplayText((int)FormDL4.eDisplayText.ERROR) + "(3)";
             }
             else if (PSItoConvert == UNKNOWN_ERR)
             {
-                return FormDL4.GetDisplayText((int)FormDL4.eDisplayText.EDTX) + "(X)";
+                return FormDL4.GetDisplayText((int)FormDL4.eDisplayText.ERROR) + "(X)";
             }
             else if (PSItoConvert == COMM_ERROR)
             {
@@ -130,7 +130,7 @@ namespace DL4m
             }
             else if (PSItoConvert == NEEDS_CALIBRATION)
             {
-                return FormDL4.GetDisplayText((int)FormDL4.eDisplayText.ECXN);
+                return FormDL4.GetDisplayText((int)FormDL4.eDisplayText.CALIBRATE);
             }
             else if (PSItoConvert < -8000 ||  PSItoConvert > 8000)
             {

@@ -53,7 +53,7 @@ namespace DL4m
         /// Positions in the language tables, by the names DL4.cs, FormPrepare, FormReadyToLog,
         /// FormNotes and FormOpenFileDlg use for them.
         /// </summary>
-        public enum eDisplayText { EDTX = 140, ECXN = 141, COMM = 142 }
+        public enum eDisplayText { ERROR = 140, CALIBRATE = 141, COMM = 142 }
 
         /// <summary>
         /// The pressure unit index that FormSettings stores: KPA is kg/cm².
