@@ -579,8 +579,8 @@ namespace DL4m
 			}
 			finally
 			{
-			try{CloseHanlde(hQueue);}catch{MessageBox.Show("Error CloseHandle(hQueue) in WaitThreadProc()"); }
-			try{CloseHanlde(m_hEvtQuit);}catch {MessageBox.Show("Error CloseHanlde(m_hEvtQuit) in WaitThreadProc()"); }
+			try{CloseHandle(hQueue);}catch{MessageBox.Show("Error CloseHandle(hQueue) in WaitThreadProc()"); }
+			try{CloseHandle(m_hEvtQuit);}catch {MessageBox.Show("Error CloseHanlde(m_hEvtQuit) in WaitThreadProc()"); }
 			}
 		} 
 
@@ -688,8 +688,8 @@ namespace DL4m
 		[DllImport("coredll")]
 		static extern bool EventModify( IntPtr hEvent, int func);
 
-		[DllImport("coredll", EntryPoint="CloseHandle")]
-		static extern bool CloseHanlde(IntPtr h) ;
+		[DllImport("coredll")]
+		static extern bool CloseHandle(IntPtr h) ;
 
 		[DllImport("coredll")]
 		static extern IntPtr RequestPowerNotifications( IntPtr hMsgQ, PowerEventType Flags);
