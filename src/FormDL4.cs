@@ -768,12 +768,12 @@ namespace DL4m
             }
             else if (appRegistry.FusionTypeSpecCode == 7)     // 7: Reducing fitting
             {
-                bool bReturningFromOperator = false;
+                bool bReturningFromParameters = false;
                 while (true)
                 {
                     if (StepCode == ActionCode.BACK)
                     {
-                        if (bReturningFromOperator)
+                        if (bReturningFromParameters)
                             dlgFitting.ShowDialog();
                         else StepCode = ActionCode.NEXT;
                     }
@@ -787,7 +787,7 @@ namespace DL4m
                         return;
                     }
 
-                    bReturningFromOperator = true;
+                    bReturningFromParameters = true;
                 }
             }
             else
@@ -796,12 +796,12 @@ namespace DL4m
                 appRegistry.DualContainmentPipeType = 0;      // carrier pipe
                 if (appRegistry.FusionTypeSpecCode == 0)    //  .FusionSpecType  0 = IFP, Institutional Fusion Process)
                 {
-                    bool bFirsPipSetupTime = false;
+                    bool bReturningFromPipeButt = false;
                     while (true)
                     {
                         if (StepCode == ActionCode.BACK)
                         {
-                            if (bFirsPipSetupTime) dlgIFP.ShowDialog(); else StepCode = ActionCode.NEXT;
+                            if (bReturningFromPipeButt) dlgIFP.ShowDialog(); else StepCode = ActionCode.NEXT;
                         }
                         else dlgIFP.ShowDialog();
 
@@ -811,7 +811,7 @@ namespace DL4m
                         {
                             return;
                         }
-                        bFirsPipSetupTime = true;
+                        bReturningFromPipeButt = true;
                     }
                 }
                 else

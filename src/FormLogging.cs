@@ -290,13 +290,13 @@ namespace DL4m
 			{
 				// Integer division truncates to whole seconds before conversion: 61,999 ms gives
 				// 61 s, shown as "00:01:01".
-				TimeSpan strTimeVal = TimeSpan.FromSeconds((double)(FormDL4.ElapsedTimeMilliseconds / 1000));
-				strTimeElapsed = strTimeVal.ToString();
+				TimeSpan timeElapsed = TimeSpan.FromSeconds((double)(FormDL4.ElapsedTimeMilliseconds / 1000));
+				strTimeElapsed = timeElapsed.ToString();
 
 				this.labelElapsed.Text = FormDL4.GetDisplayText(60) + strTimeElapsed;
 
-				TimeSpan strStopWatchVal = TimeSpan.FromSeconds((double)(FormDL4.StopWatchMilliseconds / 1000));
-				this.labelStopWatch.Text = strStopWatchVal.ToString();
+				TimeSpan timeStopWatch = TimeSpan.FromSeconds((double)(FormDL4.StopWatchMilliseconds / 1000));
+				this.labelStopWatch.Text = timeStopWatch.ToString();
 			}
 			else
 			{

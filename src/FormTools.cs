@@ -334,9 +334,9 @@ namespace DL4m
         public static string[] GetStorageCardNames()
         {
             var lsStorageCardNames = new ArrayList();
-            var cows = new DirectoryInfo(@"\");
+            var rootDirectory = new DirectoryInfo(@"\");
 
-            foreach (var subDirectory in cows.GetDirectories())
+            foreach (var subDirectory in rootDirectory.GetDirectories())
             {
                 if ((subDirectory.Attributes & (FileAttributes.Directory | FileAttributes.Temporary)) == (FileAttributes.Directory | FileAttributes.Temporary))
                 {
@@ -364,7 +364,7 @@ namespace DL4m
             string strNewVersionURL = "";
 
             bNewSetupFile = false;
-            strNewVersionURL = GetNewSoftwareVersionNum();
+            strNewVersionURL = GetNewSoftwareURL();
 
             if (strNewVersionURL != "")
             {
@@ -385,7 +385,7 @@ namespace DL4m
             menuItemCancel.Enabled = menuItemSelections.Enabled = true;
         }
 
-        private string GetNewSoftwareVersionNum()
+        private string GetNewSoftwareURL()
         {
             string strNewURL = "";
             string strSWverNum = "";
