@@ -142,17 +142,15 @@ namespace DL4m
                         return PSItoConvert.ToString("F0");
                     case (int)FormDL4.eParameterUnits.BAR:
                         // 14.5 psi per bar, so 145 psi shows as "10.0".
-                        double Bar = (double)PSItoConvert / 14.5;
-                        return Bar.ToString("F1");
+                        return (PSItoConvert / 14.5).ToString("F1");
                     case (int)FormDL4.eParameterUnits.KPA:
                         // Dividing by 14.2 gives 100 psi as "7.0" in this unit;
                         // ConvertPressureToPSI multiplies by the same 14.2, so a round trip comes
                         // back to the starting value.
-                        double kPa = (double)PSItoConvert / 14.2;
-                        return kPa.ToString("F1");
+                        return (PSItoConvert / 14.2).ToString("F1");
                     case (int)FormDL4.eParameterUnits.MPA:
                         // 145 psi per MPa, so 290 psi shows as "2.00".
-                        return ((double)PSItoConvert / 145).ToString("F2");
+                        return (PSItoConvert / 145).ToString("F2");
                     default:
                         return PSItoConvert.ToString("F0");
                 }
@@ -212,7 +210,7 @@ namespace DL4m
                 MinGaugePSI = (int)(intDragPressure + ((MinIFPpsi) * pipeAreaInInches / PistonArea));
                 // The demo value is kept as a double for display, and only the out value DemoPSI
                 // is truncated.
-                double DemoPressurePSIdbl = intDragPressure + ((double)(intIFP) * pipeAreaInInches / PistonArea);
+                double DemoPressurePSIdbl = intDragPressure + (intIFP * pipeAreaInInches / PistonArea);
                 DemoPSI = (int)DemoPressurePSIdbl;
                 return PSItoUserPressureValue(DemoPressurePSIdbl, UnitInx);
             }

@@ -1042,12 +1042,10 @@ namespace DL4m
                         // and a difference of 2,500,000 counts give 2500 ms. Multiplying before
                         // dividing keeps millisecond resolution, and 20 hours (72,000,000 ms)
                         // still fits in an int.
-                        Int64 y = (StopWatchCount2 - StopWatchCount1) * 1000 / (Int64)freq;
-                        StopWatchMilliseconds = (int)y;
+                        StopWatchMilliseconds = (int)((StopWatchCount2 - StopWatchCount1) * 1000 / freq);
 
                         QueryPerformanceCounter(ref ElapsedTimeCount2);
-                        y = (ElapsedTimeCount2 - ElapsedTimeCount1) * 1000 / (Int64)freq;
-                        ElapsedTimeMilliseconds = (int)y;
+                        ElapsedTimeMilliseconds = (int)((ElapsedTimeCount2 - ElapsedTimeCount1) * 1000 / freq);
                     }
 
                     // The short difference is promoted to int, so Math.Abs cannot overflow here.
@@ -1432,10 +1430,10 @@ namespace DL4m
                                     // minute. Example: 7, 221, 11, 21, 10, 34 give 256 * 7 + 221 =
                                     // 2013, so "2013/11/21 10:34".
                                     strCalibrationDateStamp = ((short)(256 * byteBuffer[4] + byteBuffer[5])).ToString().PadLeft(4, '0') + "/" +
-                                                               ((short)byteBuffer[6]).ToString().PadLeft(2, '0') + "/" +
-                                                               ((short)byteBuffer[7]).ToString().PadLeft(2, '0') + " " +
-                                                               ((short)byteBuffer[8]).ToString().PadLeft(2, '0') + ":" +
-                                                               ((short)byteBuffer[9]).ToString().PadLeft(2, '0');
+                                                               byteBuffer[6].ToString().PadLeft(2, '0') + "/" +
+                                                               byteBuffer[7].ToString().PadLeft(2, '0') + " " +
+                                                               byteBuffer[8].ToString().PadLeft(2, '0') + ":" +
+                                                               byteBuffer[9].ToString().PadLeft(2, '0');
                                     
                                     break;
                                 case 1:         // DL is in Calibrate Mode, no calibration date.
@@ -1623,8 +1621,8 @@ namespace DL4m
 
             byteList.Add((byte)(ccitt_crc >> 8));
             byteList.Add((byte)(ccitt_crc & 0xff));
-            byteList.Add((byte)(13));
-            byteList.Add((byte)(10));
+            byteList.Add(13);
+            byteList.Add(10);
         }
 
         /// <summary>

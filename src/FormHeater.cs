@@ -53,7 +53,7 @@ namespace DL4m
 			}
 			numericUpDownExtTemp.Maximum = absoluteMax + 1;
 			numericUpDownExtTemp.Minimum = absoluteMin - 1;
-			short value = (short) FormDL4.appRegistry.ExtProbeTemp;
+			short value = FormDL4.appRegistry.ExtProbeTemp;
 			// Strict bounds: a stored 165 to 565 is kept, and 164 or 566 falls back to the
 			// midpoint. For example, with no spec the midpoint is (565 + 165) / 2 = 365; integer
 			// division truncates.

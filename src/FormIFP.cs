@@ -88,7 +88,7 @@ namespace DL4m
 			// Unit index 0 shows no second reading, because the fixed psi label already gives the
 			// unit.
 			if (FormDL4.appRegistry.PressureUnitInx != 0)
-                labelifpOtherUnit.Text = "(" + fusionCalc.PSItoUserPressureValue((double)numericUpDownIFP.Value, PressureUnitInx).ToString() + 
+                labelifpOtherUnit.Text = "(" + fusionCalc.PSItoUserPressureValue((double)numericUpDownIFP.Value, PressureUnitInx) + 
 					" " + FormDL4.appRegistry.PressureUnitText + ")";
 			else
 				labelifpOtherUnit.Text = "";
@@ -101,7 +101,7 @@ namespace DL4m
             // assigned. A stored ASTM_IFPpsi outside 60 to 90 makes the Value setter throw.
             numericUpDownIFP.Minimum = 60;	//psi
             numericUpDownIFP.Maximum = 90;	//psi
-			this.numericUpDownIFP.Value = (decimal)FormDL4.appRegistry.ASTM_IFPpsi;
+			this.numericUpDownIFP.Value = FormDL4.appRegistry.ASTM_IFPpsi;
 			// ValueChanged fires only when Value actually changes, so the other-unit label is also
 			// set explicitly here.
 			UpdateIFPinOtherPressureUnit();

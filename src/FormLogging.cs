@@ -290,12 +290,12 @@ namespace DL4m
 			{
 				// Integer division truncates to whole seconds before conversion: 61,999 ms gives
 				// 61 s, shown as "00:01:01".
-				TimeSpan timeElapsed = TimeSpan.FromSeconds((double)(FormDL4.ElapsedTimeMilliseconds / 1000));
+				TimeSpan timeElapsed = TimeSpan.FromSeconds(FormDL4.ElapsedTimeMilliseconds / 1000);
 				strTimeElapsed = timeElapsed.ToString();
 
 				this.labelElapsed.Text = FormDL4.GetDisplayText(60) + strTimeElapsed;
 
-				TimeSpan timeStopWatch = TimeSpan.FromSeconds((double)(FormDL4.StopWatchMilliseconds / 1000));
+				TimeSpan timeStopWatch = TimeSpan.FromSeconds(FormDL4.StopWatchMilliseconds / 1000);
 				this.labelStopWatch.Text = timeStopWatch.ToString();
 			}
 			else

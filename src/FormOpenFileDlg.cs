@@ -44,7 +44,6 @@ namespace DL4m
 
 				const int MaxAllowed = 2000;
 				int n = reportFiles.Count;
-				int i;
 				bool bRemovedItems = false;
 				if (n > MaxAllowed)
 				{
@@ -61,9 +60,8 @@ namespace DL4m
 				// More than one entry means at least one file besides the delete entry.
 				if (reportFiles.Count > 1)
 				{
-					i = -1;
 					FormTouchList oDlgTouch = new FormTouchList();
-					oDlgTouch.SetupTouchList(FormDL4.GetDisplayText(FormDL4.Text.LIT_OPEN), reportFiles, i);
+					oDlgTouch.SetupTouchList(FormDL4.GetDisplayText(FormDL4.Text.LIT_OPEN), reportFiles, -1);
 					if (bRemovedItems)
 					{
 						MessageBox.Show(FormDL4.GetDisplayText(FormDL4.Text.MSG_MAX_ALLOWED) + "\n\n" + FormDL4.GetDisplayText(FormDL4.Text.MSG_REMOVED_OLDEST_FILE), FormDL4.GetDisplayText(FormDL4.Text.MSG_INFORMATION), MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);

@@ -834,11 +834,11 @@ namespace DL4m
             FormDL4.appRegistry.RecSoakTime = TimeInHmmSS((int)(Math.Sqrt(ODinMM) * 10));
             if (ODinMM <= 315)
             {
-                FormDL4.appRegistry.RecOpenCloseTime = TimeInHmmSS((int)(4));
+                FormDL4.appRegistry.RecOpenCloseTime = TimeInHmmSS(4);
             }
             else
             {
-                FormDL4.appRegistry.RecOpenCloseTime = TimeInHmmSS((int)(8));
+                FormDL4.appRegistry.RecOpenCloseTime = TimeInHmmSS(8);
             }
             FormDL4.appRegistry.RecFuseTime = "-----";
             FormDL4.appRegistry.RecCoolTime = TimeInHmmSS((int)(Math.Sqrt(ODinMM) * 30));
@@ -896,43 +896,43 @@ namespace DL4m
             // time set in FormConfirm_Load. The bead break at 250 mm does not match these steps.
             if (ODinMM <= 280)
             {
-                FormDL4.appRegistry.RecSoakTime = TimeInHmmSS((int)(160));
+                FormDL4.appRegistry.RecSoakTime = TimeInHmmSS(160);
             }
             else if (ODinMM <= 315)
             {
-                FormDL4.appRegistry.RecSoakTime = TimeInHmmSS((int)(180));
+                FormDL4.appRegistry.RecSoakTime = TimeInHmmSS(180);
             }
             else if (ODinMM <= 355)
             {
-                FormDL4.appRegistry.RecSoakTime = TimeInHmmSS((int)(190));
+                FormDL4.appRegistry.RecSoakTime = TimeInHmmSS(190);
             }
             else if (ODinMM <= 400)
             {
-                FormDL4.appRegistry.RecSoakTime = TimeInHmmSS((int)(200));
+                FormDL4.appRegistry.RecSoakTime = TimeInHmmSS(200);
             }
             else if (ODinMM <= 469)
             {
-                FormDL4.appRegistry.RecSoakTime = TimeInHmmSS((int)(215));
+                FormDL4.appRegistry.RecSoakTime = TimeInHmmSS(215);
             }
             else if (ODinMM <= 500)
             {
-                FormDL4.appRegistry.RecSoakTime = TimeInHmmSS((int)(225));
+                FormDL4.appRegistry.RecSoakTime = TimeInHmmSS(225);
             }
             else if (ODinMM <= 630)
             {
-                FormDL4.appRegistry.RecSoakTime = TimeInHmmSS((int)(255));
+                FormDL4.appRegistry.RecSoakTime = TimeInHmmSS(255);
             }
 
-            FormDL4.appRegistry.RecOpenCloseTime = TimeInHmmSS((int)(10));
+            FormDL4.appRegistry.RecOpenCloseTime = TimeInHmmSS(10);
             FormDL4.appRegistry.RecFuseTime = "-----";
 
             if (ODinMM <= 400)
             {
-                FormDL4.appRegistry.RecCoolTime = TimeInHmmSS((int)600);
+                FormDL4.appRegistry.RecCoolTime = TimeInHmmSS(600);
             }
             else
             {
-                FormDL4.appRegistry.RecCoolTime = TimeInHmmSS((int)900);
+                FormDL4.appRegistry.RecCoolTime = TimeInHmmSS(900);
             }
 
         }
@@ -1246,8 +1246,7 @@ namespace DL4m
                     FormDL4.appRegistry.RecOpenCloseTime = TimeInHmmSS(25);
                 }
             }
-            string str = TimeInHmmSS((int)(wallThicknessInMM * 25.98));
-            FormDL4.appRegistry.RecFuseTime = str;
+            FormDL4.appRegistry.RecFuseTime = TimeInHmmSS((int)(wallThicknessInMM * 25.98));
 
             // No cool time is listed for this standard; the bead size goes on the Initialize row
             // instead.

@@ -42,7 +42,7 @@ namespace DL4m
 			//
 			InitializeComponent();
 			
-			((Control) this.linkLabelLanguage).TabStop = false;
+			this.linkLabelLanguage.TabStop = false;
 		}		
 
 		private void SetupFormSettingText()

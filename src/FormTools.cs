@@ -480,8 +480,7 @@ namespace DL4m
                     {
                         if (iNewSWversionNum > iDLSWversionNum)
                         {
-                            string strDestination = strMainURL + strPrefix + strSWverNum + strSuffix;
-                            return strDestination;
+                            return strMainURL + strPrefix + strSWverNum + strSuffix;
                         }
                         else // current version is equal or newer than version on website
                         {
@@ -500,11 +499,9 @@ namespace DL4m
 
         private int ConvertStringToInt(string strNum)
         {
-            int iOut = 0;
             try
             {
-                iOut = Convert.ToInt32(strNum);
-                return iOut;
+                return Convert.ToInt32(strNum);
             }
             catch
             {

@@ -54,9 +54,7 @@ namespace DL4m
             double IDinInches = ODinInches - 2.0 * WTinInches;
             // Ring area is (OD² − ID²)·π/4. For OD 4.5 and WT 0.5, ID is 3.5, so (20.25 − 12.25) ×
             // 3.1416 / 4 = 6.2832.
-            double objarea = (ODinInches * ODinInches - IDinInches * IDinInches) * 3.1416 / 4.0;
-
-            return objarea;
+            return (ODinInches * ODinInches - IDinInches * IDinInches) * 3.1416 / 4.0;
         }
 
         /// <summary>
@@ -130,7 +128,7 @@ namespace DL4m
                     break;
             }
             // Unknown units fall through to 0, the same result as a blank or bad entry.
-            return 0f;
+            return 0;
         }
 
         /// <summary>
