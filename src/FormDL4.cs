@@ -263,7 +263,7 @@ namespace DL4m
         /// Only Russian has its own unit labels. Every other display language uses the Latin
         /// symbols.
         /// </summary>
-        public static string barSqDisplayedText()
+        public static string barDisplayedText()
         {
             switch (strDisplayLanguage)
             {
@@ -274,7 +274,7 @@ namespace DL4m
             }
         }
 
-        public static string MPaSqDisplayedText()
+        public static string MPaDisplayedText()
         {
             switch (strDisplayLanguage)
             {

@@ -56,8 +56,8 @@ namespace DL4m
 			this.labelTemperatureUnits.Text  = FormDL4.GetDisplayText(35);
 			this.radioButtonPSI.Text = "psi";
 			this.radioButtonKgcm2.Text = FormDL4.kg_cmSqDisplayedText();
-			this.radioButtonMPa.Text = FormDL4.MPaSqDisplayedText();
-			this.radioButtonBAR.Text = FormDL4.barSqDisplayedText();
+			this.radioButtonMPa.Text = FormDL4.MPaDisplayedText();
+			this.radioButtonBAR.Text = FormDL4.barDisplayedText();
 			this.checkBoxMultipleTempPoints.Text = FormDL4.GetDisplayText(169);
 			// This also loads the multiple-points checkbox from the registry, so Load depends on
 			// this call for that setting.
