@@ -143,7 +143,7 @@ namespace DL4m
                     case (int)FormDL4.eParameterUnits.BAR:
                         // 14.5 psi per bar, so 145 psi shows as "10.0".
                         return (PSItoConvert / 14.5).ToString("F1");
-                    case (int)FormDL4.eParameterUnits.KPA:
+                    case (int)FormDL4.eParameterUnits.KGCM2:
                         // Dividing by 14.2 gives 100 psi as "7.0" in this unit;
                         // ConvertPressureToPSI multiplies by the same 14.2, so a round trip comes
                         // back to the starting value.
@@ -166,7 +166,7 @@ namespace DL4m
                     return (int)PressureToConvert;
                 case (int)FormDL4.eParameterUnits.BAR:
                     return (int)(PressureToConvert * 14.5);
-                case (int)FormDL4.eParameterUnits.KPA:
+                case (int)FormDL4.eParameterUnits.KGCM2:
                     return (int)(PressureToConvert * 14.2);
                 case (int)FormDL4.eParameterUnits.MPA:
                     return (int)(PressureToConvert * 145);

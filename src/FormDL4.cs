@@ -56,9 +56,9 @@ namespace DL4m
         public enum eDisplayText { ERROR = 140, CALIBRATE = 141, COMM = 142 }
 
         /// <summary>
-        /// The pressure unit index that FormSettings stores: KPA is kg/cm².
+        /// The pressure unit index that FormSettings stores.
         /// </summary>
-        public enum eParameterUnits { PSI = 0, BAR = 1, KPA = 2, MPA = 3 }
+        public enum eParameterUnits { PSI = 0, BAR = 1, KGCM2 = 2, MPA = 3 }
 
         public enum DisplayTextCode
         {
