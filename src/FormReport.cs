@@ -664,7 +664,7 @@ namespace DL4m
                 if (count > 2)
                 {
                     int lastTime = (int)FormDL4.JointReport.aListTimeMS[count - 1];
-                    searchEndTime = (((int)FormDL4.JointReport.aListTimeMS[count - 1]) * this.SearchPercent) / 100;
+                    searchEndTime = (lastTime * this.SearchPercent) / 100;
                     frontEndInx = count - 2;
                     while (frontEndInx > 0)
                     {
